@@ -1,0 +1,13 @@
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// Native ad type.
+    /// </summary>
+    public enum NativeAdType
+    {
+        /// <summary>
+        /// Custom Template Ad.
+        /// </summary>
+        CustomTemplate,
+    }
+}

@@ -1,0 +1,54 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class PreMianShiRenYuanItem : MonoBehaviour {
+    public Text renYuanNameText;
+    public Text leftValueText;
+    public Text rightValueText;
+    private YiSheng yiSheng;
+
+    // Use this for initialization
+    void Start () {
+
+    }
+
+    // Update is called once per frame
+    void Update () {
+
+    }
+
+    /// <summary>
+    /// Green "(高)" tags mark attributes whose enum value is above the department's current best; a
+    /// department with no doctors gets no tag. Assumes every candidate department is in
+    /// playerkeShis.
+    /// </summary>
+    public void SetYiShengData(YiSheng yiSheng) {
+        this.yiSheng = yiSheng;
+        this.renYuanNameText.text = yiSheng.renYuanName + "-" + yiSheng.renYuanAge + "岁";
+        string bestText = string.Empty;
+        YiSheng bestLinChuangYiSheng = GameDatas.yiYuan.playerkeShis[yiSheng.ekeShi].GetMaxLinChuangZhiChengYiSheng();
+        if (bestLinChuangYiSheng != null && (int)bestLinChuangYiSheng.linChuangZhiCheng < (int)yiSheng.linChuangZhiCheng) {
+            bestText = "<color=#00ff00>(高)</color>";
+        }
+        this.leftValueText.text = yiSheng.linChuangZhiCheng.GetEnumDescription() + bestText;
+        string bestText2 = string.Empty;
+        YiSheng bestJiaoXueYiSheng = GameDatas.yiYuan.playerkeShis[yiSheng.ekeShi].GetMaxJiaoXueZhiChengYiSheng();
+        if (bestJiaoXueYiSheng != null && (int)bestJiaoXueYiSheng.jiaoXueZhiCheng < (int)yiSheng.jiaoXueZhiCheng) {
+            bestText2 = "<color=#00ff00>(高)</color>";
+        }
+        this.leftValueText.text += "\r\n" + yiSheng.jiaoXueZhiCheng.GetEnumDescription() + bestText2;
+        this.leftValueText.text += "\r\n" + yiSheng.GetYiShengXinZi().NumberToString() + "元/月";
+        string bestText3 = string.Empty;
+        YiSheng bestXueLiYiSheng = GameDatas.yiYuan.playerkeShis[yiSheng.ekeShi].GetMaxXueLiYiSheng();
+        if (bestXueLiYiSheng != null && (int)bestXueLiYiSheng.xueLi < (int)yiSheng.xueLi) {
+            bestText3 = "<color=#00ff00>(高)</color>";
+        }
+        this.rightValueText.text = yiSheng.xueLi.GetEnumDescription() + bestText3;
+        this.rightValueText.text += "\r\n" + yiSheng.ekeShi.GetEnumDescription();
+    }
+
+    public void OnItemClick() {
+        GameManager.gameManagerInsta.soundManager.PlayButtonAudio();
+        GameManager.gameManagerInsta.mianShiPanel.DoShowRenYuanXiangQing(this.yiSheng);
+    }
+}
