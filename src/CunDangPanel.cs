@@ -110,7 +110,7 @@ public class CunDangPanel : MonoBehaviour
     public void OnShanChuCunDangClick()
     {
         GameManager.gameManagerInsta.soundManager.PlayButtonAudio();
-        GameManager.gameManagerInsta.selectPanel.ShowPanel("取  消", "删  除", "删除存档后不可恢复，是否确认删除？", OnShanChuCunDangSelect);
+        GameManager.gameManagerInsta.selectPanel.ShowPanel("取  消", "删  除", "删除存档后不可恢复，是否确认删除？", OnShanChuCunDangSelect, null);
     }
 
     public void OnShanChuCunDangSelect(object obj, bool isRightButtonClick)
@@ -205,6 +205,6 @@ public class CunDangPanel : MonoBehaviour
             {
                 Application.Quit();
             }
-        });
+        }, null);
     }
 }

@@ -29,6 +29,7 @@ public class GameDatas
     public const string HouQinYuSuanRi = "1/10";
     public const string ZhiChengKaoShiBaoMingRi = "2/10";
     public const string ZhiChengKaoShiRi = "5/20";
+    public const string baoMingJiezhiTime = ZhiChengKaoShiRi;
     public const string ZhiChengKaoShiJieGuoRi = "6/20";
     public const string YiYuanDengJiPingDingRi = "12/20";
     public const string KaiFaZheZiJinRi = "8/10";
@@ -76,9 +77,9 @@ public class GameDatas
     static Dictionary<enYiYuanDengJi, List<double>> jiBingDengJiRates = new Dictionary<enYiYuanDengJi, List<double>>();
     static Dictionary<enYiYuanDengJi, enKeShiDengJi> jiBiDengJiKeShiDengJis = new Dictionary<enYiYuanDengJi, enKeShiDengJi>()
     {
-        {enYiYuanDengJi.YiJiBingDeng,enKeShiDengJi.PuTong},
-        {enYiYuanDengJi.YiJiYiDeng,enKeShiDengJi.PuTong},
-        {enYiYuanDengJi.YiJiJiaDeng,enKeShiDengJi.PuTong},
+        {enYiYuanDengJi.YiJiBingDeng,enKeShiDengJi.XianJi},
+        {enYiYuanDengJi.YiJiYiDeng,enKeShiDengJi.XianJi},
+        {enYiYuanDengJi.YiJiJiaDeng,enKeShiDengJi.XianJi},
         {enYiYuanDengJi.ErJiBingDeng,enKeShiDengJi.ShiJi},
         {enYiYuanDengJi.ErJiYiDeng,enKeShiDengJi.ShiJi},
         {enYiYuanDengJi.ErJiJiaDeng,enKeShiDengJi.ShiJi},
@@ -108,29 +109,29 @@ public class GameDatas
     /// </summary>
     public static Dictionary<enLinChuangZhiCheng, long> yiShengLinChuangZhiChengXinZis = new Dictionary<enLinChuangZhiCheng, long>()
     {
-        { enLinChuangZhiCheng.Zhuyuanyishi,5000},
+        { enLinChuangZhiCheng.ZhuYuanYiShi,5000},
         { enLinChuangZhiCheng.ZhuZhiYiShi,10000},
-        { enLinChuangZhiCheng.Fuzhuren,30000},
-        { enLinChuangZhiCheng.Zhuren,100000},
+        { enLinChuangZhiCheng.FuZhuRenYiShi,30000},
+        { enLinChuangZhiCheng.ZhuRenYiShi,100000},
     };
     /// <summary>
     /// 医生教学职称，薪资
     /// </summary>
     public static Dictionary<enJiaoXueZhiCheng, long> yiShengJiaoXueZhiChengXinZis = new Dictionary<enJiaoXueZhiCheng, long>()
     {
-        { enJiaoXueZhiCheng.none,0},
-        { enJiaoXueZhiCheng.Zhujiao,1000},
-        { enJiaoXueZhiCheng.Fujiao,4000},
-        { enJiaoXueZhiCheng.Jiaoshou,10000},
+        { enJiaoXueZhiCheng.NULL,0},
+        { enJiaoXueZhiCheng.JiangShi,1000},
+        { enJiaoXueZhiCheng.FuJiaoShou,4000},
+        { enJiaoXueZhiCheng.JiaoShou,10000},
     };
     /// <summary>
     /// 医生学历，薪资
     /// </summary>
     public static Dictionary<enXueLi, long> yiShengXueLiXinZis = new Dictionary<enXueLi, long>()
     {
-        { enXueLi.zhongzhuan,0},
-        { enXueLi.ZhuanKe,1000},
-        { enXueLi.gaodenzhuanke,2000},
+        { enXueLi.NULL,0},
+        { enXueLi.ZhongZhuan,1000},
+        { enXueLi.DaZhuan,2000},
         { enXueLi.BenKe,3000},
         { enXueLi.ShuoShi,5000},
         { enXueLi.BoShi,10000},
@@ -140,10 +141,10 @@ public class GameDatas
     /// </summary>
     public static Dictionary<enLinChuangZhiCheng, List<int>> linChuangYouXianJiBingDengJis = new Dictionary<enLinChuangZhiCheng, List<int>>()
     {
-        { enLinChuangZhiCheng.Zhuyuanyishi,new List<int>(){ 1,2,3} },
+        { enLinChuangZhiCheng.ZhuYuanYiShi,new List<int>(){ 1,2,3} },
         { enLinChuangZhiCheng.ZhuZhiYiShi,new List<int>(){ 4,5,6} },
-        { enLinChuangZhiCheng.Fuzhuren,new List<int>(){ 7,8} },
-        { enLinChuangZhiCheng.Zhuren,new List<int>(){ 9,10} },
+        { enLinChuangZhiCheng.FuZhuRenYiShi,new List<int>(){ 7,8} },
+        { enLinChuangZhiCheng.ZhuRenYiShi,new List<int>(){ 9,10} },
     };
 
     /// <summary>
@@ -164,18 +165,18 @@ public class GameDatas
 
     public static Dictionary<enShiJianType, ShiJianData> RandomShiJianDatas = new Dictionary<enShiJianType, ShiJianData>()
     {
-        { enShiJianType.ChuFanShiJian,new ShiJianData(enYiYuanDengJi.YiJiBingDeng,enYiYuanDengJi.SanJiTeDeng,90,enShiJianTimeSpaceType.ZuiDuanShiJian,60)},
-        { enShiJianType.GuanLianZhanMingShiJian,new ShiJianData(enYiYuanDengJi.YiJiBingDeng,enYiYuanDengJi.SanJiTeDeng,365,enShiJianTimeSpaceType.JianGeShiJian)},
+        { enShiJianType.WuDuanYiNao,new ShiJianData(enYiYuanDengJi.YiJiBingDeng,enYiYuanDengJi.SanJiTeDeng,90,enShiJianTimeSpaceType.ZuiDuanShiJian,60)},
+        { enShiJianType.YiLiaoShiGu,new ShiJianData(enYiYuanDengJi.YiJiBingDeng,enYiYuanDengJi.SanJiTeDeng,365,enShiJianTimeSpaceType.JianGeShiJian)},
         { enShiJianType.KuoJianShiJiKeShi,new ShiJianData(enYiYuanDengJi.YiJiJiaDeng,enYiYuanDengJi.YiJiJiaDeng,30,enShiJianTimeSpaceType.JianGeShiJian)},
         { enShiJianType.KuoJianShengJiKeShi,new ShiJianData(enYiYuanDengJi.ErJiJiaDeng,enYiYuanDengJi.SanJiBingDeng,30,enShiJianTimeSpaceType.JianGeShiJian)},
         { enShiJianType.KuoJianGuoJiaJiKeShi,new ShiJianData(enYiYuanDengJi.SanJiYiDeng,enYiYuanDengJi.SanJiYiDeng,30,enShiJianTimeSpaceType.JianGeShiJian)},
         { enShiJianType.KuoJianShiJieJiKeShi,new ShiJianData(enYiYuanDengJi.SanJiJiaDeng,enYiYuanDengJi.SanJiJiaDeng,30,enShiJianTimeSpaceType.JianGeShiJian)},
-        { enShiJianType.XiangMu,new ShiJianData(enYiYuanDengJi.ErJiBingDeng,enYiYuanDengJi.SanJiJiaDeng,180,enShiJianTimeSpaceType.JianGeShiJian,90)},
-        { enShiJianType.KeShiCeLueBuNengYong,new ShiJianData(enYiYuanDengJi.YiJiBingDeng,enYiYuanDengJi.YiJiJiaDeng,365,enShiJianTimeSpaceType.JianGeShiJian,30)},
+        { enShiJianType.JiaoXueRenWu,new ShiJianData(enYiYuanDengJi.ErJiBingDeng,enYiYuanDengJi.SanJiJiaDeng,180,enShiJianTimeSpaceType.JianGeShiJian,90)},
+        { enShiJianType.MianFeiZhiLiao,new ShiJianData(enYiYuanDengJi.YiJiBingDeng,enYiYuanDengJi.YiJiJiaDeng,365,enShiJianTimeSpaceType.JianGeShiJian,30)},
         { enShiJianType.ZiRanZaiHai,new ShiJianData(enYiYuanDengJi.ErJiBingDeng,enYiYuanDengJi.SanJiJiaDeng,365,enShiJianTimeSpaceType.JianGeShiJian,60)},
-        { enShiJianType.CaiGouGuiShiCha,new ShiJianData(enYiYuanDengJi.SanJiBingDeng,enYiYuanDengJi.SanJiTeDeng,365,enShiJianTimeSpaceType.JianGeShiJian,60)},
-        { enShiJianType.GuGuiShiCha,new ShiJianData(enYiYuanDengJi.YiJiBingDeng,enYiYuanDengJi.SanJiTeDeng,365,enShiJianTimeSpaceType.JianGeShiJian,90)},
-        { enShiJianType.ZhiChengKaoShi,new ShiJianData(enYiYuanDengJi.YiJiBingDeng,enYiYuanDengJi.SanJiTeDeng,180,enShiJianTimeSpaceType.JianGeShiJian)},
+        { enShiJianType.ZhuanJiaHuiZhen,new ShiJianData(enYiYuanDengJi.SanJiBingDeng,enYiYuanDengJi.SanJiTeDeng,365,enShiJianTimeSpaceType.JianGeShiJian,60)},
+        { enShiJianType.LingDaoShiCha,new ShiJianData(enYiYuanDengJi.YiJiBingDeng,enYiYuanDengJi.SanJiTeDeng,365,enShiJianTimeSpaceType.JianGeShiJian,90)},
+        { enShiJianType.YiShengTuiXiu,new ShiJianData(enYiYuanDengJi.YiJiBingDeng,enYiYuanDengJi.SanJiTeDeng,180,enShiJianTimeSpaceType.JianGeShiJian)},
     };
 
     public static Dictionary<enShiJianType, ShiJianKuoJianData> ShiJianShanLiangDianShus = new Dictionary<enShiJianType, ShiJianKuoJianData>()
@@ -387,10 +388,10 @@ public class GameDatas
         // table-driven lines and after RandomShiJianDatas exists.
         promptTextList.Add($"每年{ZhiChengKaoShiBaoMingRi.Replace("/", "月")}日为职称考试报名日，满足职务年限要求的医生皆可参加");
         promptTextList.Add($"{CommonDefine.GetEnumDescription(enYiYuanDengJi.YiJiYiDeng)}后可以研发科室策略，研发成功后可提升医生接诊效率");
-        promptTextList.Add($"{CommonDefine.GetEnumDescription(RandomShiJianDatas[enShiJianType.XiangMu].startYiYuanDengJi)}后可以接受教学任务，教学任务可提升医生的教学职称");
+        promptTextList.Add($"{CommonDefine.GetEnumDescription(RandomShiJianDatas[enShiJianType.JiaoXueRenWu].startYiYuanDengJi)}后可以接受教学任务，教学任务可提升医生的教学职称");
         promptTextList.Add($"{CommonDefine.GetEnumDescription(enYiYuanDengJi.YiJiJiaDeng)}后可对医生进行专项培养，培养可提升医生通过临床职称考试的概率或对疾病的治愈率");
         promptTextList.Add($"{CommonDefine.GetEnumDescription(RandomShiJianDatas[enShiJianType.ZiRanZaiHai].startYiYuanDengJi)}后参与本市自然灾害的救援工作");
-        promptTextList.Add($"{CommonDefine.GetEnumDescription(RandomShiJianDatas[enShiJianType.CaiGouGuiShiCha].startYiYuanDengJi)}后可派遣专家会诊，通过专家会诊可获取大量收益");
+        promptTextList.Add($"{CommonDefine.GetEnumDescription(RandomShiJianDatas[enShiJianType.ZhuanJiaHuiZhen].startYiYuanDengJi)}后可派遣专家会诊，通过专家会诊可获取大量收益");
     }
 
     /// <summary>
@@ -1292,21 +1293,21 @@ public class GameDatas
                     // Jiaoshou, and from there on only the education and clinical limits remain.
                     if (GameDatas.yiYuan.yiYuanDengJi < enYiYuanDengJi.ErJiBingDeng)
                     {
-                        if (item.Value.xueLi >= enXueLi.BenKe || item.Value.linChuangZhiCheng >= enLinChuangZhiCheng.Fuzhuren || item.Value.jiaoXueZhiCheng >= enJiaoXueZhiCheng.Fujiao)
+                        if (item.Value.xueLi >= enXueLi.BenKe || item.Value.linChuangZhiCheng >= enLinChuangZhiCheng.FuZhuRenYiShi || item.Value.jiaoXueZhiCheng >= enJiaoXueZhiCheng.FuJiaoShou)
                         {
                             continue;
                         }
                     }
                     else if (GameDatas.yiYuan.yiYuanDengJi < enYiYuanDengJi.SanJiBingDeng)
                     {
-                        if (item.Value.xueLi >= enXueLi.BenKe || item.Value.linChuangZhiCheng >= enLinChuangZhiCheng.Fuzhuren || item.Value.jiaoXueZhiCheng >= enJiaoXueZhiCheng.Jiaoshou)
+                        if (item.Value.xueLi >= enXueLi.BenKe || item.Value.linChuangZhiCheng >= enLinChuangZhiCheng.FuZhuRenYiShi || item.Value.jiaoXueZhiCheng >= enJiaoXueZhiCheng.JiaoShou)
                         {
                             continue;
                         }
                     }
                     else
                     {
-                        if (item.Value.xueLi >= enXueLi.BenKe || item.Value.linChuangZhiCheng >= enLinChuangZhiCheng.Fuzhuren)
+                        if (item.Value.xueLi >= enXueLi.BenKe || item.Value.linChuangZhiCheng >= enLinChuangZhiCheng.FuZhuRenYiShi)
                         {
                             continue;
                         }
@@ -1325,7 +1326,7 @@ public class GameDatas
                             continue;
                         }
                     }
-                    if (GameDatas.yiYuan.yiYuanDengJi >= enYiYuanDengJi.ErJiBingDeng && item.Value.jiaoXueZhiCheng < enJiaoXueZhiCheng.Fujiao)
+                    if (GameDatas.yiYuan.yiYuanDengJi >= enYiYuanDengJi.ErJiBingDeng && item.Value.jiaoXueZhiCheng < enJiaoXueZhiCheng.FuJiaoShou)
                     {
                         if (CommonDefine.RandomHit(0.8f))
                         {
@@ -1341,22 +1342,22 @@ public class GameDatas
                 case enZhaoPinType.XiaoYuanZhaoPin:
                     if (GameDatas.yiYuan.yiYuanDengJi < enYiYuanDengJi.ErJiBingDeng)
                     {
-                        if (item.Value.xueLi < enXueLi.gaodenzhuanke)
+                        if (item.Value.xueLi < enXueLi.DaZhuan)
                         {
                             continue;
                         }
-                        if (item.Value.xueLi >= enXueLi.ShuoShi || item.Value.jiaoXueZhiCheng >= enJiaoXueZhiCheng.Fujiao || item.Value.linChuangZhiCheng >= enLinChuangZhiCheng.Fuzhuren)
+                        if (item.Value.xueLi >= enXueLi.ShuoShi || item.Value.jiaoXueZhiCheng >= enJiaoXueZhiCheng.FuJiaoShou || item.Value.linChuangZhiCheng >= enLinChuangZhiCheng.FuZhuRenYiShi)
                         {
                             continue;
                         }
                     }
                     else if (GameDatas.yiYuan.yiYuanDengJi < enYiYuanDengJi.SanJiBingDeng)
                     {
-                        if (item.Value.xueLi < enXueLi.gaodenzhuanke)
+                        if (item.Value.xueLi < enXueLi.DaZhuan)
                         {
                             continue;
                         }
-                        if (item.Value.jiaoXueZhiCheng >= enJiaoXueZhiCheng.Jiaoshou || item.Value.linChuangZhiCheng >= enLinChuangZhiCheng.Zhuren)
+                        if (item.Value.jiaoXueZhiCheng >= enJiaoXueZhiCheng.JiaoShou || item.Value.linChuangZhiCheng >= enLinChuangZhiCheng.ZhuRenYiShi)
                         {
                             continue;
                         }
@@ -1379,7 +1380,7 @@ public class GameDatas
                     }
                     if (GameDatas.yiYuan.yiYuanDengJi < enYiYuanDengJi.ErJiBingDeng)
                     {
-                        if (item.Value.linChuangZhiCheng >= enLinChuangZhiCheng.Fuzhuren)
+                        if (item.Value.linChuangZhiCheng >= enLinChuangZhiCheng.FuZhuRenYiShi)
                         {
                             continue;
                         }
@@ -1388,10 +1389,9 @@ public class GameDatas
                     {
                         if (item.Value.linChuangZhiCheng == enLinChuangZhiCheng.ZhuZhiYiShi)
                         {
-                            // With linChuangZhiCheng fixed to ZhuZhiYiShi by the check above, this
-                            // is (ZhuZhiYiShi's byte value - 4) / 3; the chance a ZhuZhiYiShi is
-                            // skipped therefore depends entirely on that enum's numeric value.
-                            float rate = ((int)(byte)(item.Value.linChuangZhiCheng) - 4) / (float)3;
+                            // The skip chance rises with the hospital's rank: 0, 1/3 and 2/3 for
+                            // ErJiBingDeng, ErJiYiDeng and ErJiJiaDeng.
+                            float rate = ((int)(byte)(GameDatas.yiYuan.yiYuanDengJi) - 4) / (float)3;
                             if (CommonDefine.RandomHit(rate))
                             {
                                 continue;

@@ -61,7 +61,7 @@ public class KeShiPanel : BasePanel
 
         foreach (var kv in playerkeShis)
         {
-            if (kv.Key == enKeShi.WuKe) { continue; }
+            if (kv.Key == enKeShi.NULL) { continue; }
 
             GameObject item = Instantiate(preKeShiItem, gridLayoutGroup.transform);
             PreKeShiItem preKeShiItemScript = item.GetComponent<PreKeShiItem>();
@@ -211,7 +211,7 @@ public class KeShiPanel : BasePanel
             GameManager.gameManagerInsta.selectPanel.ShowPanel("确  定", "<color=#ca8f43>" + CommonDefine.GetEnumDescription(enYiYuanDengJi.YiJiYiDeng) + "</color>后才可研发科室策略！");
             return;
         }
-        GameManager.gameManagerInsta.selectPanel.ShowPanel("取  消", "研  发", "研发科室接诊策略需花费<color=#ca8f43>" + CommonDefine.NumberToString(GameDatas.GetYanFaCeLueHuaFei()) + "元</color>人民币，研发后科室将根据医生的临床职称合理安排不同级别疾病的病人，是否立即研发？", OnJiHuoCeLueSelect);
+        GameManager.gameManagerInsta.selectPanel.ShowPanel("取  消", "研  发", "研发科室接诊策略需花费<color=#ca8f43>" + CommonDefine.NumberToString(GameDatas.GetYanFaCeLueHuaFei()) + "元</color>人民币，研发后科室将根据医生的临床职称合理安排不同级别疾病的病人，是否立即研发？", OnJiHuoCeLueSelect, null);
     }
 
     public void OnJiHuoCeLueSelect(object obj, bool isRightButtonClick)

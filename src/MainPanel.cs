@@ -145,7 +145,7 @@ public class MainPanel : MonoBehaviour
             }
             tiShiStr += "</color>";
 
-            if (zongTongGuanYiYuanDengJiData.keShiMaxLingChuangZhiCheng != enLingChuangZhiCheng.MianXi)
+            if (zongTongGuanYiYuanDengJiData.keShiMaxLingChuangZhiCheng != enLinChuangZhiCheng.NULL)
             {
                 if (canShengJiDic[index++]) { tiShiStr += "<color=#93f279>"; } else { tiShiStr += "<color=#aaaaaa>"; }
                 tiShiStr += "\r\n" + xuHaoIndex++ + "、各科室至少拥有1名【" + CommonDefine.GetEnumDescription(zongTongGuanYiYuanDengJiData.keShiMaxLingChuangZhiCheng) + "】及以上职位医生";
@@ -166,7 +166,7 @@ public class MainPanel : MonoBehaviour
             }
         }
 
-        GameManager.gameManagerInsta.selectPanel.ShowPanel("退出存档", "继续游戏", tiShiStr, OnMuBiaoSelect);
+        GameManager.gameManagerInsta.selectPanel.ShowPanel("退出存档", "继续游戏", tiShiStr, OnMuBiaoSelect, null);
     }
 
     public void OnMuBiaoSelect(object obj, bool isRightButtonClick)

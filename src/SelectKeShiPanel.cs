@@ -55,10 +55,8 @@ public class SelectKeShiPanel : BasePanel
 		if (panelType == enSelectKeShiPanelType.LieTouZhaoPin)
 		{
 			GameDatas.SaveZhaoPinStartDateTime(enZhaoPinType.LieTouZhaoPin, keshi);
-			// The remaining-days text uses the internal-referral duration even though a
-			// headhunting drive is started.
 			GameManager.gameManagerInsta.mainPanel.RefreshZhaoPinTiShiText("招聘中\r\n剩余" +
-				GameDatas.zhaoPinTypeDatas[enZhaoPinType.NeiLianZhaoPin].chiXuShiJian + "天");
+				GameDatas.zhaoPinTypeDatas[enZhaoPinType.LieTouZhaoPin].chiXuShiJian + "天");
 			GameManager.gameManagerInsta.selectPanel.ShowPanel("确  定", 
 				"成功发布" + CommonDefine.GetEnumDescription(enZhaoPinType.LieTouZhaoPin) + "信息，请注意面试人员信息！",
 				null,null);

@@ -79,7 +79,7 @@ public class SelectPanel : BasePanel
 	/// <summary>
 	///  单按钮话语
 	/// </summary>
-	public void ShowPanel(string buttonTextStr, string panelTextStr, delDoSelect doSelect, object selectObject)
+	public void ShowPanel(string buttonTextStr, string panelTextStr, delDoSelect doSelect = null, object selectObject = null)
 	{
 		base.ShowPanel();
 		if (panelTextStr.Length > 2000)

@@ -18,8 +18,8 @@ public class TongJiPanel : BasePanel {
     /// The map must cover every statistic type in the data, or the lookup in RefreshPanel throws.
     /// </summary>
     private void Awake() {
-        this.tongJiTypeTexts.Add(enTongJiType.zhenLiao, this.jieZhenValueText);
-        this.tongJiTypeTexts.Add(enTongJiType.zhiYu, this.zhiYuValueText);
+        this.tongJiTypeTexts.Add(enTongJiType.JieDaiBingRen, this.jieZhenValueText);
+        this.tongJiTypeTexts.Add(enTongJiType.BingRenZhiYu, this.zhiYuValueText);
     }
 
     // Use this for initialization
@@ -81,11 +81,11 @@ public class TongJiPanel : BasePanel {
         for (int i = 1; i <= 10; i++) {
             long jieZhenRenShuValue = 0;
             long zhiYuRenShuValue = 0;
-            if (tongJiData[enTongJiType.zhenLiao].ContainsKey(i)) {
-                jieZhenRenShuValue = tongJiData[enTongJiType.zhenLiao][i];
+            if (tongJiData[enTongJiType.JieDaiBingRen].ContainsKey(i)) {
+                jieZhenRenShuValue = tongJiData[enTongJiType.JieDaiBingRen][i];
             }
-            if (tongJiData[enTongJiType.zhiYu].ContainsKey(i)) {
-                zhiYuRenShuValue = tongJiData[enTongJiType.zhiYu][i];
+            if (tongJiData[enTongJiType.BingRenZhiYu].ContainsKey(i)) {
+                zhiYuRenShuValue = tongJiData[enTongJiType.BingRenZhiYu][i];
             }
             if (this.zhiYuLvValueText.text != string.Empty)
                 this.zhiYuLvValueText.text += "\r\n";
@@ -104,11 +104,11 @@ public class TongJiPanel : BasePanel {
             this.shouYiValueText.text += shouYiValue.NumberToString() + "元";
             shouYi += shouYiValue;
         }
-        if (tongJiSums[enTongJiType.zhenLiao] == 0) {
+        if (tongJiSums[enTongJiType.JieDaiBingRen] == 0) {
             this.zhiYuLvValueText.text += "\r\n-";
         } else {
             // Not cast to int here, so floating-point noise can reach the text.
-            this.zhiYuLvValueText.text += "\r\n" + System.Math.Round((float)tongJiSums[enTongJiType.zhiYu] / tongJiSums[enTongJiType.zhenLiao], 2) * 100 + "%";
+            this.zhiYuLvValueText.text += "\r\n" + System.Math.Round((float)tongJiSums[enTongJiType.BingRenZhiYu] / tongJiSums[enTongJiType.JieDaiBingRen], 2) * 100 + "%";
         }
         this.shouYiValueText.text += "\r\n" + shouYi.NumberToString() + "元";
     }

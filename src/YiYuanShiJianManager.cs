@@ -169,7 +169,7 @@ public class YiYuanShiJianManager : MonoBehaviour {
 				GameManager.gameManagerInsta.selectPanel.ShowPanel ("确  定", "院长大人，我们医院在本次等级评定中未通过审核，我们继续加油，争取在下一次评定时通过！",null);
 			}
 		} else if (currentDayString == "8/10") {
-			GameManager.gameManagerInsta.selectPanel.ShowPanel ("拒  绝", "接  受", "开发者资金已经准备就绪，是否接受？\r\n<color=#ff0000>（特殊事件：每年" + "8/10".Replace('/','月') + "日可接受开发者赠予的资金，按照当前医院等级，接受后可随机获得" + CommonDefine.NumberToString(GameDatas.GetKaiFaZheZiJin()) + "~" + CommonDefine.NumberToString(GameDatas.GetKaiFaZheZiJin()*2) + "元资金）</color>", OnKaiFaZheZiJinSelect);
+			GameManager.gameManagerInsta.selectPanel.ShowPanel ("拒  绝", "接  受", "开发者资金已经准备就绪，是否接受？\r\n<color=#ff0000>（特殊事件：每年" + "8/10".Replace('/','月') + "日可接受开发者赠予的资金，按照当前医院等级，接受后可随机获得" + CommonDefine.NumberToString(GameDatas.GetKaiFaZheZiJin()) + "~" + CommonDefine.NumberToString(GameDatas.GetKaiFaZheZiJin()*2) + "元资金）</color>", OnKaiFaZheZiJinSelect, null);
 		} else {
 			// Only one of these checks fires per day. Each later check runs only if the earlier
 			// ones showed nothing, so random events wait while research, interviews or training
@@ -199,7 +199,7 @@ public class YiYuanShiJianManager : MonoBehaviour {
 	/// 显示后勤预算
 	/// </summary>
 	private void ShowHouQinYuSuan(){
-		GameManager.gameManagerInsta.selectPanel.ShowPanel ("拒  绝", "批  准", "院长大人，后勤部提交了本年的年度预算，共计人民币<color=#ca8f43>" + CommonDefine.NumberToString(GameDatas.HouQinYuSuans[GameDatas.yiYuan.yiYuanDengJi]) + "元</color>，是否批准？", DoHouQinYuSuanSelect);
+		GameManager.gameManagerInsta.selectPanel.ShowPanel ("拒  绝", "批  准", "院长大人，后勤部提交了本年的年度预算，共计人民币<color=#ca8f43>" + CommonDefine.NumberToString(GameDatas.HouQinYuSuans[GameDatas.yiYuan.yiYuanDengJi]) + "元</color>，是否批准？", DoHouQinYuSuanSelect, null);
 	}
 
 	/// <summary>
@@ -238,7 +238,7 @@ public class YiYuanShiJianManager : MonoBehaviour {
 	/// 显示破产选择
 	/// </summary>
 	private void ShowPoChanSelectPrompt(){
-		GameManager.gameManagerInsta.selectPanel.ShowPanel ("拒  绝", "接  受", "院长大人，我们已经无法支付医护人员的工资和医院的维护费用了，在破产之际本市一家三甲医院院长愿意出资相助，前提条件是从本院挖走一名" + CommonDefine.GetEnumDescription(enLinChuangZhiCheng.ZhuRenYiShi) + "，是否接受该条件？\r\n<color=#ff0000>（特殊事件：选择接受则随机损失一名" + CommonDefine.GetEnumDescription(enLinChuangZhiCheng.ZhuRenYiShi) + "，选择拒绝则直接宣布医院破产）</color>",DoPoChanSelect);
+		GameManager.gameManagerInsta.selectPanel.ShowPanel ("拒  绝", "接  受", "院长大人，我们已经无法支付医护人员的工资和医院的维护费用了，在破产之际本市一家三甲医院院长愿意出资相助，前提条件是从本院挖走一名" + CommonDefine.GetEnumDescription(enLinChuangZhiCheng.ZhuRenYiShi) + "，是否接受该条件？\r\n<color=#ff0000>（特殊事件：选择接受则随机损失一名" + CommonDefine.GetEnumDescription(enLinChuangZhiCheng.ZhuRenYiShi) + "，选择拒绝则直接宣布医院破产）</color>",DoPoChanSelect, null);
 	}
 
 	/// <summary>
@@ -581,12 +581,11 @@ public class YiYuanShiJianManager : MonoBehaviour {
 								cunZaiYiShengShu++;
 								YiSheng zhuRenYiSheng = GameDatas.yiYuan.playerYiShengs [ysId];
 								long xinZi = (long)GameDatas.yiShengLinChuangZhiChengXinZis [zhuRenYiSheng.linChuangZhiCheng];
-								if (zhuRenYiSheng.GetYiShengXinZi () < xinZi) {
-									// A doctor earns the hospital 100 times the shortfall of their
-									// pay below the standard pay for their title. Example:
-									// standard 500 and actual 400 give 10000. A doctor paid at or
-									// above standard earns nothing.
-									allShouYi += (xinZi - zhuRenYiSheng.GetYiShengXinZi ()) * 100;
+								if (zhuRenYiSheng.GetYiShengXinZi () > xinZi) {
+									// A doctor earns the hospital 100 times the part of their pay
+									// above the standard pay for their title. Example: standard
+									// 500 and actual 600 give 10000.
+									allShouYi += (zhuRenYiSheng.GetYiShengXinZi () - xinZi) * 100;
 								}
 							}
 						}
@@ -649,7 +648,7 @@ public class YiYuanShiJianManager : MonoBehaviour {
 					ShowYiNaoPeiChang ();
 					break;
 				case enShiJianType.MianFeiZhiLiao:
-					GameManager.gameManagerInsta.selectPanel.ShowPanel ("拒  绝", "接  收", "小女孩儿：医生！医生！求求你救救我的爸爸！\r\n<color=#ff0000>（特殊事件：接收该名患者后医院所有医生每天增加" + 1 + "点工作强度，持续" + GameDatas.RandomShiJianDatas [shiJianType].zhuangTaiChiXuShiJian + "天）</color>", DoMianFeiZhiLiaoSelect);
+					GameManager.gameManagerInsta.selectPanel.ShowPanel ("拒  绝", "接  收", "小女孩儿：医生！医生！求求你救救我的爸爸！\r\n<color=#ff0000>（特殊事件：接收该名患者后医院所有医生每天增加" + 1 + "点工作强度，持续" + GameDatas.RandomShiJianDatas [shiJianType].zhuangTaiChiXuShiJian + "天）</color>", DoMianFeiZhiLiaoSelect, null);
 					break;
 				case enShiJianType.KuoJianShiJiKeShi:
 				case enShiJianType.KuoJianShengJiKeShi:
@@ -661,7 +660,7 @@ public class YiYuanShiJianManager : MonoBehaviour {
 					GameDatas.yiYuan.ChangeShanLiangDianShu (-kuoJianData.shanLiangDanShu);
 					break;
 				case enShiJianType.JiaoXueRenWu:
-					GameManager.gameManagerInsta.selectPanel.ShowPanel ("拒  绝", "接  收", "院长大人，有一批医学院的学生申请进入我院进行一次为期" + GameDatas.RandomShiJianDatas [shiJianType].zhuangTaiChiXuShiJian + "天的学习活动，是否接收？\r\n<color=#ff0000>（特殊事件：医院在承担教学任务期间，所属科室教学职称最高的医生每天增加" + 5 + "点工作强度）</color>", DoJiaoXueSelect);
+					GameManager.gameManagerInsta.selectPanel.ShowPanel ("拒  绝", "接  收", "院长大人，有一批医学院的学生申请进入我院进行一次为期" + GameDatas.RandomShiJianDatas [shiJianType].zhuangTaiChiXuShiJian + "天的学习活动，是否接收？\r\n<color=#ff0000>（特殊事件：医院在承担教学任务期间，所属科室教学职称最高的医生每天增加" + 5 + "点工作强度）</color>", DoJiaoXueSelect, null);
 					break;
 				case enShiJianType.ZiRanZaiHai:
 					// The disaster level follows the hospital level: up to 4 small, up to 6
@@ -681,7 +680,7 @@ public class YiYuanShiJianManager : MonoBehaviour {
 					GameManager.gameManagerInsta.selectPanel.ShowPanel ("拒  绝", "接  收", "灾情：本市发生" + CommonDefine.GetEnumDescription (ziRanZaiHaiJiBie) + CommonDefine.GetEnumDescription (ziRanZaiHaiType) + "，现有一批患者欲入院治疗，是否全部接收？\r\n<color=#ff0000>（特殊事件：接收该批患者后医院每个科室每天增加" + GameDatas.GetZiRanZaiHaiAddGongZuoQiangDu (ziRanZaiHaiJiBie) + "点工作强度，持续" + GameDatas.RandomShiJianDatas [shiJianType].zhuangTaiChiXuShiJian + "天）</color>", DoZiRanZaiHaiSelect, ziRanZaiHaiType + "," + ziRanZaiHaiJiBie);
 					break;
 				case enShiJianType.ZhuanJiaHuiZhen:
-					GameManager.gameManagerInsta.selectPanel.ShowPanel ("拒  绝", "同  意", "院长大人，某医院向我院申请，希望我院专家与其医院医生进行一次联合会诊，是否同意？\r\n<color=#ff0000>（特殊事件：参与联合会诊的医生每天增加" + 3 + "点工作强度，持续" + GameDatas.RandomShiJianDatas [shiJianType].zhuangTaiChiXuShiJian + "天）</color>", DoZhuanJiaHuiZhen);
+					GameManager.gameManagerInsta.selectPanel.ShowPanel ("拒  绝", "同  意", "院长大人，某医院向我院申请，希望我院专家与其医院医生进行一次联合会诊，是否同意？\r\n<color=#ff0000>（特殊事件：参与联合会诊的医生每天增加" + 3 + "点工作强度，持续" + GameDatas.RandomShiJianDatas [shiJianType].zhuangTaiChiXuShiJian + "天）</color>", DoZhuanJiaHuiZhen, null);
 					break;
 				case enShiJianType.LingDaoShiCha:
 					if (GameDatas.yiYuan.isHouQin) {
@@ -721,7 +720,7 @@ public class YiYuanShiJianManager : MonoBehaviour {
 		} else {
 			yinaoTiShi = "院长大人，一病人家属大闹医院，要求医院支付<color=#ca8f43>" + CommonDefine.NumberToString(peiChangJinE) + "元</color>人民币作为赔偿金，是否支付？";
 		}
-		GameManager.gameManagerInsta.selectPanel.ShowPanel ("拒  绝", "支  付", yinaoTiShi, DoPeiChangSelect);
+		GameManager.gameManagerInsta.selectPanel.ShowPanel ("拒  绝", "支  付", yinaoTiShi, DoPeiChangSelect, null);
 	}
 
 	/// <summary>
