@@ -1288,9 +1288,9 @@ public class GameDatas
             {
                 case enZhaoPinType.SheHuiZhaoPin:
                     // Social recruitment filters by hospital rank. Below ErJiBingDeng it excludes
-                    // BenKe or higher education, Fuzhuren or higher clinical title and Fujiao or
+                    // BenKe or higher education, FuZhuRenYiShi or higher clinical title and FuJiaoShou or
                     // higher teaching title. Up to SanJiBingDeng the teaching limit rises to
-                    // Jiaoshou, and from there on only the education and clinical limits remain.
+                    // JiaoShou, and from there on only the education and clinical limits remain.
                     if (GameDatas.yiYuan.yiYuanDengJi < enYiYuanDengJi.ErJiBingDeng)
                     {
                         if (item.Value.xueLi >= enXueLi.BenKe || item.Value.linChuangZhiCheng >= enLinChuangZhiCheng.FuZhuRenYiShi || item.Value.jiaoXueZhiCheng >= enJiaoXueZhiCheng.FuJiaoShou)
@@ -1403,7 +1403,7 @@ public class GameDatas
                         if (item.Value.linChuangZhiCheng == enLinChuangZhiCheng.ZhuZhiYiShi)
                         {
                             // At SanJi ranks and above, a ZhuZhiYiShi is skipped two times in
-                            // three, so most headhunted candidates hold Fuzhuren or Zhuren.
+                            // three, so most headhunted candidates hold FuZhuRenYiShi or ZhuRenYiShi.
                             float rate = 2 / (float)3;
                             if (CommonDefine.RandomHit(rate))
                             {
@@ -1479,6 +1479,12 @@ public class GameDatas
             mianShiYiShengIdList += item.ysId;
         }
 
+        // A round that finds nobody leaves no list, as DoRemoveMianShiYiSheng does.
+        if (mianShiYiShengIdList == string.Empty)
+        {
+            ClearCurrentMianShiYiShengList();
+            return;
+        }
         PlayerPrefs.SetString(saveKeys.CurrentMianShiYiShengIdListKey, mianShiYiShengIdList);
         PlayerPrefs.Save();
     }
