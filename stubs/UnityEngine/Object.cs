@@ -40,11 +40,6 @@ namespace UnityEngine
             return copy;
         }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return Instantiate(original, null);
-        }
-
         public static void Destroy(Object obj)
         {
             if (obj is GameObject)

@@ -42,17 +42,12 @@ namespace UnityEngine
 
         public static string GetString(string key)
         {
-            return GetString(key, "");
-        }
-
-        public static string GetString(string key, string defaultValue)
-        {
             object value;
             if (Values.TryGetValue(key, out value) && value is string)
             {
                 return (string)value;
             }
-            return defaultValue;
+            return "";
         }
 
         public static void SetString(string key, string value)
@@ -62,17 +57,12 @@ namespace UnityEngine
 
         public static int GetInt(string key)
         {
-            return GetInt(key, 0);
-        }
-
-        public static int GetInt(string key, int defaultValue)
-        {
             object value;
             if (Values.TryGetValue(key, out value) && value is int)
             {
                 return (int)value;
             }
-            return defaultValue;
+            return 0;
         }
 
         public static void SetInt(string key, int value)

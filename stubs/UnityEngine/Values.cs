@@ -217,11 +217,6 @@ namespace UnityEngine
             get { return new Color(1, 1, 1, 1); }
         }
 
-        public static Color black
-        {
-            get { return new Color(0, 0, 0, 1); }
-        }
-
         public static bool operator ==(Color lhs, Color rhs)
         {
             float dr = lhs.r - rhs.r;
