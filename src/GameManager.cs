@@ -47,7 +47,7 @@ public class GameManager : MonoBehaviour
     {
         GameDatas.currentCunDangIndex = cunDangIndex;
         GameDatas.InitGameDatas();
-        yiYuanShiJianManager.isJiaSu = GameDatas.IsJiaSu();
+        yiYuanShiJianManager.isJiaSu = CommonDefine.isBuyJiaSu && GameDatas.IsJiaSu();
         mainPanel.gameObject.SetActive(true);
         mainPanel.ShowPanel();
         yiYuanShiJianManager.StartShiJianIe();

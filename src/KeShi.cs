@@ -142,9 +142,7 @@ public class KeShi
 	{
 		int yiShengIndex = 0;
 		
-		// This list already holds the on-duty doctors, and the loop below adds them again, so each
-		// doctor appears twice in the final round-robin.
-		List<YiSheng> youXianZhiLiaoYiShengs = GetKeShiZuoZhenYiShengs (); //用于对优先接诊病人之外的病人接诊
+		List<YiSheng> youXianZhiLiaoYiShengs = new List<YiSheng> (); //用于对优先接诊病人之外的病人接诊
 
 		Dictionary<enLinChuangZhiCheng, List<YiSheng>> zuoZhenChuZhiYiShengs = new Dictionary<enLinChuangZhiCheng, List<YiSheng>> (); //该科室按临床职称分组的在岗医师
 		foreach (KeyValuePair<int, YiSheng> kp in GameDatas.yiYuan.playerYiShengs)

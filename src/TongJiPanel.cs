@@ -107,8 +107,7 @@ public class TongJiPanel : BasePanel {
         if (tongJiSums[enTongJiType.JieDaiBingRen] == 0) {
             this.zhiYuLvValueText.text += "\r\n-";
         } else {
-            // Not cast to int here, so floating-point noise can reach the text.
-            this.zhiYuLvValueText.text += "\r\n" + System.Math.Round((float)tongJiSums[enTongJiType.BingRenZhiYu] / tongJiSums[enTongJiType.JieDaiBingRen], 2) * 100 + "%";
+            this.zhiYuLvValueText.text += "\r\n" + (int)(System.Math.Round((float)tongJiSums[enTongJiType.BingRenZhiYu] / tongJiSums[enTongJiType.JieDaiBingRen], 2) * 100) + "%";
         }
         this.shouYiValueText.text += "\r\n" + shouYi.NumberToString() + "元";
     }

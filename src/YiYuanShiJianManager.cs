@@ -148,6 +148,7 @@ public class YiYuanShiJianManager : MonoBehaviour {
 				isSuccess = false;
 			}
 			if (isSuccess) {
+				GameDatas.tongGuanTongJi.SaveTongGuanData ();
 				GameDatas.yiYuan.YiYuanDengJiTiSheng ();
 				GameManager.gameManagerInsta.mainPanel.RefreshTop ();
 				GameManager.gameManagerInsta.selectPanel.ShowPanel ("确  定", "院长大人，我们医院在本次等级评定中通过审核，成功提升为<color=#ca8f43>【" + CommonDefine.GetEnumDescription (GameDatas.yiYuan.yiYuanDengJi) + "】</color>！医院名声大幅增加，许多病人慕名而来，其中不乏重症病人！",OnYiYuanDengJiTiSheng);
@@ -306,7 +307,6 @@ public class YiYuanShiJianManager : MonoBehaviour {
 	/// <param name="isRightButtonClick">If set to <c>true</c> is right button click.</param>
 	public void OnYiYuanDengJiTiSheng(object obj,bool isRightButtonClick){
 		if (GameDatas.yiYuan.yiYuanDengJi == enYiYuanDengJi.SanJiTeDeng) {
-			GameDatas.tongGuanTongJi.SaveTongGuanData ();
 			GameManager.gameManagerInsta.tongGuanPanel.ShowPanel ();
 		}
 	}

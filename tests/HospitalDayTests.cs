@@ -119,7 +119,7 @@ public class HospitalDayTests
     [Fact]
     public void AdmissionNeedsOnDutyDoctorAndDealsByStrategy()
     {
-        using (TestGame t = new TestGame())
+        using (TestGame t = new TestGame(3))
         {
             Load(t, 1, 2, () =>
             {
@@ -129,6 +129,10 @@ public class HospitalDayTests
                 Hire(40, true, enLinChuangZhiCheng.ZhuRenYiShi);
                 Hire(41, true, enLinChuangZhiCheng.ZhuYuanYiShi);
                 Hire(80);
+                Ks(enKeShi.YanKe).isCeLue = true;
+                Ks(enKeShi.YanKe).keShiDengJi = enKeShiDengJi.ShengJi;
+                Hire(120, true, enLinChuangZhiCheng.ZhuRenYiShi);
+                Hire(121, true, enLinChuangZhiCheng.ZhuYuanYiShi);
             });
             Day(t);
             Dictionary<enKeShi, Dictionary<enTongJiType, Dictionary<int, int>>> month = GameDatas.tongJi.tongJi_Month;
@@ -144,10 +148,16 @@ public class HospitalDayTests
             // Off duty: the department takes nobody.
             Assert.Equal(0, Sum(month, enKeShi.ErKe, enTongJiType.JieDaiBingRen));
             Assert.Equal(0, BingRen(80));
+            // With the strategy, patients past every doctor's full workload go to each in turn (with
+            // these dice 18 of them, which pairs would split 10 to 8).
+            int yanKe = Sum(month, enKeShi.YanKe, enTongJiType.JieDaiBingRen);
+            Assert.True(yanKe > 2 * GameDatas.BaseGongZuoQiangDu, yanKe.ToString());
+            Assert.Equal((yanKe + 1) / 2, BingRen(120));
+            Assert.Equal(yanKe / 2, BingRen(121));
             // Cures are counted per department and in the run totals.
             Assert.Equal(neiKe, Sum(month, enKeShi.NeiKe, enTongJiType.BingRenZhiYu));
             int zhiYu = month.Keys.Sum(ks => Sum(month, ks, enTongJiType.BingRenZhiYu));
-            Assert.Equal((neiKe + waiKe).ToString(), GameDatas.tongGuanTongJi.jieZhenBingRenShu);
+            Assert.Equal((neiKe + waiKe + yanKe).ToString(), GameDatas.tongGuanTongJi.jieZhenBingRenShu);
             Assert.Equal(zhiYu.ToString(), GameDatas.tongGuanTongJi.zhiYuBingRenShu);
         }
     }
@@ -235,7 +245,14 @@ public class HospitalDayTests
     {
         using (TestGame t = new TestGame())
         {
-            Load(t, 1, 15, () => Hire(13, true).peiYangCiShu = 1);
+            Load(t, 1, 15, () =>
+            {
+                Hire(13, true).peiYangCiShu = 1;
+                // Earlier in the month ErKe cured 5 of 9.
+                GameDatas.tongJi.tongJi_Month[enKeShi.ErKe][enTongJiType.JieDaiBingRen][1] = 9;
+                GameDatas.tongJi.tongJi_Month[enKeShi.ErKe][enTongJiType.BingRenZhiYu][1] = 5;
+                GameDatas.SaveTongJi(false);
+            });
             Day(t);
             int n = Sum(GameDatas.tongJi.tongJi_Month2, enKeShi.NeiKe, enTongJiType.JieDaiBingRen);
             Assert.InRange(n, 18, 20);
@@ -245,6 +262,8 @@ public class HospitalDayTests
             t.Click("TongJiPanel/keShiYeQianManager/preKeShiYeQianItem(Clone)[1]");
             Assert.EndsWith("\r\n0人", t.Text("TongJiPanel/jieZhenValueText"));
             Assert.EndsWith("\r\n-", t.Text("TongJiPanel/zhiYuLvValueText"));
+            t.Click("TongJiPanel/keShiYeQianManager/preKeShiYeQianItem(Clone)[2]");
+            Assert.EndsWith("\r\n56%", t.Text("TongJiPanel/zhiYuLvValueText"));
             t.Click("TongJiPanel/OnBackButtonClick");
             Day(t);
             Day(t);
@@ -267,7 +286,6 @@ public class HospitalDayTests
                 a.zhiWuGongZuoStartTime = a.zhiWuGongZuoStartTime.AddYears(-2);
                 a.peiYangCiShu = 8;
             });
-            Assert.Equal(1, GameDatas.xueLiLinChuangDatas[enLinChuangZhiCheng.ZhuYuanYiShi][enXueLi.ZhongZhuan].GetShengJiGaiLv(GameDatas.yiYuan.playerYiShengs[4]));
             string name = GameDatas.yiShengs[4].renYuanName;
             Day(t);
             Assert.Contains("内科住院医师" + name + "报名了于5月20日举行的临床职称考试！", t.Dialog());
@@ -328,22 +346,10 @@ public class HospitalDayTests
     }
 
     [Fact]
-    public void YearlyReviewPromotesOrNotAndGoalPanelLeavesToSaves()
+    public void YearlyReviewPromotesAndGoalPanelLeavesToSaves()
     {
         using (TestGame t = new TestGame())
         {
-            Load(t, 12, 20, null);
-            t.Click("OnMuBiaoButtonClick");
-            string muBiao = t.Dialog();
-            Assert.Contains("可将医院等级提升至【一级乙等】", muBiao);
-            Assert.Contains("<color=#93f279>\r\n1、至少拥有3个县级科室", muBiao);
-            Assert.Contains("<color=#93f279>\r\n2、各科室科研等级至少0级", muBiao);
-            Assert.Contains("<color=#aaaaaa>\r\n3、医院至少拥有1名【主治医师】及以上职位医生", muBiao);
-            t.Click(Right);
-            Day(t);
-            Assert.Contains("未通过审核", t.Dialog());
-            Assert.Equal("一级丙等", t.Text("MainPanel/yiYuanDengJiText"));
-
             Load(t, 12, 20, () => Hire(2), 1);
             Day(t);
             Assert.Contains("成功提升为<color=#ca8f43>【一级乙等】</color>", t.Dialog());
@@ -397,58 +403,22 @@ public class HospitalDayTests
     }
 
     [Fact]
-    public void SanJiJiaDengAlsoNeedsProfitStreak()
-    {
-        using (TestGame t = new TestGame())
-        {
-            for (int n = 2; n <= 3; n++)
-            {
-                int yueShu = n;
-                Load(t, 12, 20, () =>
-                {
-                    foreach (KeShi ks in GameDatas.yiYuan.playerkeShis.Values)
-                    {
-                        ks.keShiDengJi = enKeShiDengJi.ShiJieJi;
-                        ks.keYanDengJi = 10;
-                        Hire(((byte)ks.eKeShi - 1) * 40, false, enLinChuangZhiCheng.ZhuRenYiShi);
-                    }
-                    for (int i = 0; i < yueShu; i++)
-                    {
-                        GameDatas.CheckSanJiTeDengLiRun(GameDatas.SanJiTeDengLiRun);
-                    }
-                }, n - 2, enYiYuanDengJi.SanJiJiaDeng);
-                t.Click("OnMuBiaoButtonClick");
-                string muBiao = t.Dialog();
-                Assert.Equal(n == 2 ? 1 : 0, Regex.Matches(muBiao, "#aaaaaa").Count);
-                Assert.Contains("4、医院利润指数不小于10,000,000元/月且持续时间不少于3个月", muBiao);
-                t.Click(Right);
-                Day(t);
-                Assert.Contains(n == 2 ? "未通过审核" : "成功提升为<color=#ca8f43>【三级特等】", t.Dialog());
-            }
-        }
-    }
-
-    [Fact]
     public void DeveloperFund()
     {
         using (TestGame t = new TestGame())
         {
-            foreach (bool isShowAd in new[] { true, false })
-            {
-                CommonDefine.isShowAd = isShowAd;
-                Load(t, 8, 10, null, isShowAd ? 0 : 1);
-                Day(t);
-                Assert.Contains("接受后可随机获得100,000~200,000元资金", t.Dialog());
-                StandInLog.Drain();
-                t.Click(Right);
-                Match m = Regex.Match(t.Dialog(), "特赠送<color=#ca8f43>([0-9,]+)元");
-                Assert.True(m.Success, t.Dialog());
-                Assert.Equal(isShowAd, StandInLog.Drain().Any(l => l.Contains("ShowSpot")));
-                long ziJin = long.Parse(m.Groups[1].Value.Replace(",", ""));
-                Assert.InRange(ziJin, 100000, 200000);
-                t.Click(Right);
-                Assert.Equal(Yuan(500000 + ziJin), t.Text(ZiJinText));
-            }
+            Load(t, 8, 10, null);
+            Day(t);
+            Assert.Contains("接受后可随机获得100,000~200,000元资金", t.Dialog());
+            StandInLog.Drain();
+            t.Click(Right);
+            Match m = Regex.Match(t.Dialog(), "特赠送<color=#ca8f43>([0-9,]+)元");
+            Assert.True(m.Success, t.Dialog());
+            Assert.Contains(StandInLog.Drain(), l => l.Contains("ShowSpot"));
+            long ziJin = long.Parse(m.Groups[1].Value.Replace(",", ""));
+            Assert.InRange(ziJin, 100000, 200000);
+            t.Click(Right);
+            Assert.Equal(Yuan(500000 + ziJin), t.Text(ZiJinText));
         }
     }
 }

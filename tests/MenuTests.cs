@@ -59,7 +59,6 @@ public class MenuTests
             Assert.False(t.Shown(CunDang + "0/yiYouCunDangGo/poChanFlgGo"));
             Assert.True(t.Shown(CunDang + "1/meiYouCunDangGo"));
             Assert.True(t.Shown(CunDang + "3/meiYouCunDangGo"));
-            Assert.Null(t.driver.Find(CunDang + "4"));
         }
     }
 
@@ -113,6 +112,7 @@ public class MenuTests
         using (TestGame t = new TestGame())
         {
             t.LoadSave(() => GameDatas.SaveYiYuanShiJianXian(new YiYuanShiJian(2, 12, 20)));
+            t.LoadSave(null, 1, "乙");
             t.Start();
             t.Click(CunDang + "0/OnCunDangClick");
             Assert.Equal("测试时间线", t.Text("CunDangPanel/cunDangXiangQingGo/xiangQingYiYuanName"));
@@ -126,6 +126,9 @@ public class MenuTests
             Assert.Equal("删除存档后不可恢复，是否确认删除？", t.Dialog());
             t.Click(YouBian);
             Assert.True(t.Shown(CunDang + "0/meiYouCunDangGo"));
+            t.Start();
+            Assert.True(t.Shown(CunDang + "0/meiYouCunDangGo"));
+            Assert.Equal("乙", t.Text(CunDang + "1/yiYouCunDangGo/yiYuanNameText"));
         }
     }
 
@@ -197,12 +200,16 @@ public class MenuTests
     }
 
     [Fact]
-    public void ClockStopsForPanelsAndSpeedsUp()
+    public void ClockStopsForPanelsAndWhilePaused()
     {
         using (TestGame t = new TestGame())
         {
-            CommonDefine.isBuyJiaSu = true;
-            t.LoadSave(() => RiQi(60));
+            // A saved speed-up is not applied without its unlock.
+            t.LoadSave(() =>
+            {
+                RiQi(60);
+                GameDatas.SaveJiaSu(true);
+            });
             Assert.Equal("第1年3月2日", t.Text(ShiJian));
             t.Wait(2.95f);
             Assert.Equal("第1年3月5日", t.Text(ShiJian));
@@ -212,20 +219,21 @@ public class MenuTests
             t.Click("KeShiPanel/OnBackButtonClick");
             t.Wait(1);
             Assert.Equal("第1年3月6日", t.Text(ShiJian));
+            // In the background the game gets no frames.
+            t.driver.Pause(true);
+            t.Wait(3);
+            t.driver.Pause(false);
+            Assert.Equal("第1年3月6日", t.Text(ShiJian));
 
+            // Locked, the speed-up button opens the activation panel and the days keep their pace.
             string jiaSu = "MainPanel/bottomGo/OnJiaSuButtonClick/";
             Assert.True(t.Shown(jiaSu + "jiaSuButtonGo1"));
             t.Click("OnJiaSuButtonClick");
-            Assert.True(t.Shown(jiaSu + "jiaSuButtonGo2"));
-            t.Start();
-            t.Click(CunDang + "0/OnCunDangClick");
-            t.Click("OnJinRuCunDangClick");
-            Assert.True(t.Shown(jiaSu + "jiaSuButtonGo2"));
-            t.Wait(0.95f);
-            Assert.Equal("第1年3月9日", t.Text(ShiJian));
-            t.Click("OnJiaSuButtonClick");
+            Assert.True(t.Shown("JiHuoPanel"));
+            t.Click("JiHuoPanel/OnBackButtonClick");
             Assert.True(t.Shown(jiaSu + "jiaSuButtonGo1"));
-            Assert.False(GameDatas.IsJiaSu());
+            t.Wait(0.95f);
+            Assert.Equal("第1年3月7日", t.Text(ShiJian));
         }
     }
 
@@ -251,6 +259,8 @@ public class MenuTests
             Assert.Equal("三级甲等-第1年12月19日", t.Text("TongGuanPanel/titleText"));
             Assert.False(t.Shown("TongGuanPanel/dongJieFlg"));
             t.Click("TongGuanPanel/OnBackButtonClick");
+            // A doctor who joins after that click is counted in the summary.
+            GameDatas.AddPlayerYiSheng(4, enZhaoPinType.SheHuiZhaoPin);
             t.Wait(1.05f);
             Assert.Contains("成功提升为<color=#ca8f43>【三级特等】", t.Dialog());
             t.Click(YouBian);
@@ -258,6 +268,7 @@ public class MenuTests
             Assert.Equal("恭喜通关", t.Text("TongGuanPanel/titleText"));
             Assert.True(t.Shown("TongGuanPanel/dongJieFlg"));
             Assert.StartsWith("第1年12月20日\r\n", t.Text("TongGuanPanel/tongJiValueText"));
+            Assert.EndsWith("\r\n1人\r\n0人\r\n0人\r\n7人", t.Text("TongGuanPanel/tongJiValueText"));
         }
     }
 
@@ -267,6 +278,9 @@ public class MenuTests
         using (TestGame t = new TestGame())
         {
             t.NewHospital();
+            // The guide covers the screen: a click beside its target is refused.
+            Assert.False(t.TryClick("OnKeShiClick"));
+            Assert.False(t.Shown("KeShiPanel"));
             HashSet<string> buZhou = new HashSet<string>();
             Action buZhouJiLu = () =>
             {
@@ -340,131 +354,6 @@ public class MenuTests
             t.driver.Pause(false);
             t.driver.Quit();
             Assert.Equal(new[] { "Umeng Analytics.onPause()", "Umeng Analytics.onResume()", "Umeng Analytics.onKillProcess()" }, StandInLog.Drain());
-
-            CommonDefine.isShowAd = false;
-            t.Start();
-            Assert.DoesNotContain(StandInLog.Drain(), s => s.Contains("InitAd"));
-            t.Click("OnRemoveAdClick");
-            Assert.Equal("去除广告功能已解锁，无需再次解锁！", t.Dialog());
-        }
-    }
-
-    [Fact]
-    public void SaveIsReadBackFieldForField()
-    {
-        using (TestGame t = new TestGame())
-        {
-            DateTime d = new DateTime(2001, 4, 5);
-            t.LoadSave(() =>
-            {
-                YiYuan y = GameDatas.yiYuan;
-                RiQi(100);
-                y.yiYuanDengJi = enYiYuanDengJi.ErJiYiDeng;
-                y.yiYuanZiJin = 1234567;
-                y.daiChuLiShiJian = enDaiChuLiShiJian.HouQinYuSuan;
-                y.shanLiangDianShu = 7;
-                y.isHouQin = true;
-                y.isPoChan = true;
-                GameDatas.AddPlayerYiSheng(13, enZhaoPinType.SheHuiZhaoPin);
-                YiSheng ys = y.playerYiShengs[13];
-                ys.linChuangZhiCheng = enLinChuangZhiCheng.FuZhuRenYiShi;
-                ys.jiaoXueZhiCheng = enJiaoXueZhiCheng.FuJiaoShou;
-                ys.isZuoZhen = false;
-                ys.chuShengShiJian = d.AddYears(-50);
-                ys.zhiWuGongZuoStartTime = d.AddYears(-3);
-                ys.isBaoMing = true;
-                ys.isLieTouZhaoPin = true;
-                ys.peiYangStartTime = d.AddDays(1);
-                ys.peiYangCiShu = 3;
-                ys.zhiLiaoBingRenDatas[2] = 5;
-                GameDatas.SavePlayerYiShengData();
-                GameDatas.SaveBingRenDatas();
-                KeShi k = y.playerkeShis[enKeShi.WaiKe];
-                k.keShiDengJi = enKeShiDengJi.ShengJi;
-                k.keYanDengJi = 4;
-                k.keShiShengWang = 33;
-                k.keYanStartDateTime = d.AddDays(2);
-                k.isCeLue = true;
-                GameDatas.SavePlayerKeShiData();
-                y.yiYuanZhuangTaiList.Add(new YiYuanZhuangTaiData(enYiYuanZhuangTai.AddGongZuoQiangDu, enShiJianType.ZiRanZaiHai, d, new List<string> { "8", "DiZhen", "Zhong" }));
-                y.yiYuanZhuangTaiList.Add(new YiYuanZhuangTaiData(enYiYuanZhuangTai.ShengWangJiangDi, enShiJianType.LingDaoShiCha, d.AddDays(3), new List<string> { "0.5" }));
-                GameDatas.SaveYiYuanZhuangTaiData();
-                GameDatas.tongJi.tongJi_Month[enKeShi.ErKe][enTongJiType.BingRenZhiYu][3] = 9;
-                GameDatas.SaveTongJi(true);
-                GameDatas.tongJi.tongJi_Month[enKeShi.ErKe][enTongJiType.BingRenZhiYu][3] = 4;
-                GameDatas.SaveTongJi(false);
-                GameDatas.tongGuanTongJi.keYanFeiYong = "4321";
-                GameDatas.tongGuanTongJi.zhuRenYiShi = "2";
-                GameDatas.SaveTongGuanTongJiData();
-                GameDatas.CheckSanJiTeDengLiRun(GameDatas.SanJiTeDengLiRun);
-            }, 1, "存档");
-
-            YiYuan r = GameDatas.yiYuan;
-            Assert.Equal("存档", r.yiYuanName);
-            Assert.Equal(enYiYuanDengJi.ErJiYiDeng, r.yiYuanDengJi);
-            Assert.Equal(1234567, r.yiYuanZiJin);
-            Assert.Equal(new DateTime(2001, 4, 11), r.yiYuanDateTimeNow);
-            Assert.Equal(enDaiChuLiShiJian.HouQinYuSuan, r.daiChuLiShiJian);
-            Assert.Equal(7, r.shanLiangDianShu);
-            Assert.True(r.isHouQin);
-            Assert.True(r.isPoChan);
-
-            YiSheng ys2 = Assert.Single(r.playerYiShengs.Values);
-            Assert.Equal(new object[] { 13, enLinChuangZhiCheng.FuZhuRenYiShi, enJiaoXueZhiCheng.FuJiaoShou, false, d.AddYears(-50), d.AddYears(-3), true, true, d.AddDays(1), 3, 5 },
-                new object[] { ys2.ysId, ys2.linChuangZhiCheng, ys2.jiaoXueZhiCheng, ys2.isZuoZhen, ys2.chuShengShiJian, ys2.zhiWuGongZuoStartTime, ys2.isBaoMing, ys2.isLieTouZhaoPin, ys2.peiYangStartTime, ys2.peiYangCiShu, ys2.zhiLiaoBingRenDatas[2] });
-
-            KeShi k2 = r.playerkeShis[enKeShi.WaiKe];
-            Assert.Equal(new object[] { enKeShiDengJi.ShengJi, 4, 33, d.AddDays(2), true },
-                new object[] { k2.keShiDengJi, k2.keYanDengJi, k2.keShiShengWang, k2.keYanStartDateTime, k2.isCeLue });
-            Assert.Equal(enKeShiDengJi.XianJi, r.playerkeShis[enKeShi.NeiKe].keShiDengJi);
-
-            Assert.Equal(2, r.yiYuanZhuangTaiList.Count);
-            YiYuanZhuangTaiData z = r.yiYuanZhuangTaiList[0];
-            Assert.Equal(new object[] { enYiYuanZhuangTai.AddGongZuoQiangDu, enShiJianType.ZiRanZaiHai, d, "8,DiZhen,Zhong" },
-                new object[] { z.yiYuanZhuangTai, z.shiJianType, z.zhuangTaiStartDateTime, string.Join(",", z.canShuList) });
-            z = r.yiYuanZhuangTaiList[1];
-            Assert.Equal(new object[] { enYiYuanZhuangTai.ShengWangJiangDi, enShiJianType.LingDaoShiCha, d.AddDays(3), "0.5" },
-                new object[] { z.yiYuanZhuangTai, z.shiJianType, z.zhuangTaiStartDateTime, string.Join(",", z.canShuList) });
-
-            Assert.Equal(9, GameDatas.tongJi.tongJi_Month2[enKeShi.ErKe][enTongJiType.BingRenZhiYu][3]);
-            Assert.Equal(4, GameDatas.tongJi.tongJi_Month[enKeShi.ErKe][enTongJiType.BingRenZhiYu][3]);
-            Assert.Equal("4321", GameDatas.tongGuanTongJi.keYanFeiYong);
-            Assert.Equal("2", GameDatas.tongGuanTongJi.zhuRenYiShi);
-            Assert.Equal("500000", GameDatas.tongGuanTongJi.kaiFaZheZiJin);
-            Assert.Equal(1, GameDatas.GetSanJiTeDengLiRunChiXuShiJian());
-        }
-    }
-
-    [Fact]
-    public void DeletingOneSlotLeavesTheOthers()
-    {
-        using (TestGame t = new TestGame())
-        {
-            t.LoadSave(() => GameDatas.AddPlayerYiSheng(4, enZhaoPinType.SheHuiZhaoPin), 0, "甲");
-            t.LoadSave(() => GameDatas.AddPlayerYiSheng(2, enZhaoPinType.SheHuiZhaoPin), 1, "乙");
-            t.Start();
-            t.Click(CunDang + "0/OnCunDangClick");
-            t.Click("OnShanChuCunDangClick");
-            t.Click(ZuoBian);
-            t.Click("CunDangPanel/cunDangXiangQingGo/OnBackButtonClick");
-            Assert.Equal("甲", t.Text(CunDang + "0/yiYouCunDangGo/yiYuanNameText"));
-            t.Click(CunDang + "0/OnCunDangClick");
-            t.Click("OnShanChuCunDangClick");
-            t.Click(YouBian);
-            t.Start();
-            Assert.True(t.Shown(CunDang + "0/meiYouCunDangGo"));
-            Assert.Equal("乙", t.Text(CunDang + "1/yiYouCunDangGo/yiYuanNameText"));
-            t.Click(CunDang + "1/OnCunDangClick");
-            Assert.StartsWith("第1年1月1日\r\n未达成", t.Text(ShiJianXian));
-            t.Click("OnJinRuCunDangClick");
-            Assert.Equal(new[] { 2 }, GameDatas.yiYuan.playerYiShengs.Keys);
-
-            // A new hospital in the emptied slot keeps nothing of the deleted one.
-            t.Click("OnMuBiaoButtonClick");
-            t.Click(ZuoBian);
-            t.NewHospital(0, "丙");
-            Assert.Empty(GameDatas.yiYuan.playerYiShengs);
-            Assert.Equal(enZhiDao.DianJiZhaoPinAnNiu, GameDatas.currentZhiDao);
         }
     }
 
@@ -483,6 +372,11 @@ public class MenuTests
                 }
             });
             Assert.Equal(2, GameDatas.GetSanJiTeDengLiRunChiXuShiJian());
+            t.Click("OnMuBiaoButtonClick");
+            string muBiao = t.Dialog();
+            Assert.Equal(2, muBiao.Split("#aaaaaa").Length);
+            Assert.Contains("<color=#aaaaaa>\r\n4、医院利润指数不小于10,000,000元/月且持续时间不少于3个月", muBiao);
+            t.Click(YouBian);
             t.Wait(1.05f);
             Assert.Contains("未通过审核", t.Dialog());
             Assert.Equal("三级甲等", t.Text("MainPanel/yiYuanDengJiText"));

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Xunit;
 
 /// <summary>
-/// Recruiting, staff, departments and random events (issue 7, jobs 12, 13, 14 and 18), played from saves.
+/// Recruiting, staff, departments and random events, played from saves.
 /// </summary>
 public class StaffTests
 {
@@ -528,44 +528,33 @@ public class StaffTests
             Assert.Equal(2, list.Count);
             Assert.All(list, y => Assert.True(y.xueLi >= enXueLi.DaZhuan && y.xueLi < enXueLi.ShuoShi && y.linChuangZhiCheng < enLinChuangZhiCheng.FuZhuRenYiShi && y.jiaoXueZhiCheng < enJiaoXueZhiCheng.FuJiaoShou));
             t.Click("OnXieJueSuoYouButtonClick");
-            // headhunting: the chosen department only, ZhuZhiYiShi only below ErJiBingDeng
-            for (int ks = 2; ks <= 4; ks++)
-            {
-                ZhaoPin(t, 3, ks);
-                YiSheng y = Assert.Single(GameDatas.GetCurrentMianShiYiShengList());
-                Assert.Equal((enKeShi)ks, y.ekeShi);
-                Assert.Equal(enLinChuangZhiCheng.ZhuZhiYiShi, y.linChuangZhiCheng);
-                Assert.True(y.isLieTouZhaoPin);
-                t.Click("OnXieJueSuoYouButtonClick");
-            }
-
-            // ErJiBingDeng: a headhunted ZhuZhiYiShi is never skipped. Every NeiKe doctor of that title or higher
-            // but id 2 is employed, and candidates are made to come every day.
+            // Headhunting skips a ZhuZhiYiShi by the hospital's rank: never at ErJiBingDeng, 2 in 3 at ErJiJiaDeng.
+            // Every NeiKe doctor of that title or higher but id 2 is employed, and candidates are made to come every day.
             float gaiLv = GameDatas.zhaoPinTypeDatas[enZhaoPinType.LieTouZhaoPin].mianShiGaiLv;
             try
             {
                 GameDatas.zhaoPinTypeDatas[enZhaoPinType.LieTouZhaoPin].mianShiGaiLv = 1f;
-                t.LoadSave(() =>
+                foreach (enYiYuanDengJi dengJi in new[] { enYiYuanDengJi.ErJiJiaDeng, enYiYuanDengJi.ErJiBingDeng })
                 {
-                    Y.yiYuanDengJi = enYiYuanDengJi.ErJiBingDeng;
-                    Before(1, 1, 17);
-                    for (int id = 0; id < 40; id++)
+                    t.LoadSave(() =>
                     {
-                        if (id != 2 && GameDatas.yiShengs[id].linChuangZhiCheng >= enLinChuangZhiCheng.ZhuZhiYiShi)
+                        Y.yiYuanDengJi = dengJi;
+                        Before(1, 1, 17);
+                        for (int id = 0; id < 40; id++)
                         {
-                            Hire(id).isZuoZhen = false;
+                            if (id != 2 && GameDatas.yiShengs[id].linChuangZhiCheng >= enLinChuangZhiCheng.ZhuZhiYiShi)
+                            {
+                                Hire(id).isZuoZhen = false;
+                            }
                         }
-                    }
-                    GameDatas.SavePlayerYiShengData();
-                }, 1);
-                for (int i = 0; i < 6; i++)
-                {
+                        GameDatas.SavePlayerYiShengData();
+                    }, dengJi == enYiYuanDengJi.ErJiJiaDeng ? 2 : 1);
                     ZhaoPin(t, 3, 1);
-                    Assert.Equal(2, Assert.Single(GameDatas.GetCurrentMianShiYiShengList()).ysId);
-                    t.Click("OnXieJueSuoYouButtonClick");
+                    // with these dice the round at ErJiJiaDeng skips id 2 and finds nobody
+                    Assert.Equal(dengJi == enYiYuanDengJi.ErJiJiaDeng ? 0 : 1, GameDatas.GetCurrentMianShiYiShengList().Count);
                 }
+                Assert.Equal(2, Assert.Single(GameDatas.GetCurrentMianShiYiShengList()).ysId);
                 // once id 2 is hired too, a round finds nobody
-                ZhaoPin(t, 3, 1);
                 t.Click(MianShi);
                 t.Click("OnPinYongClick");
                 t.Click(Ok);

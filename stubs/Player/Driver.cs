@@ -9,6 +9,7 @@ public class Driver
 {
     public GameManager Game;
     private readonly float step;
+    private bool isPaused;
 
     public Driver(float step = 0.1f)
     {
@@ -33,8 +34,13 @@ public class Driver
         EngineLoop.Frame(step);
     }
 
+    // A paused app gets no frames, so no game time passes until it resumes.
     public void Wait(float seconds)
     {
+        if (isPaused)
+        {
+            return;
+        }
         int frames = (int)Math.Ceiling(seconds / (double)step - 1e-4);
         for (int i = 0; i < frames; i++)
         {
@@ -44,6 +50,7 @@ public class Driver
 
     public void Pause(bool paused)
     {
+        isPaused = paused;
         EngineLoop.ApplicationPause(paused);
     }
 
@@ -57,6 +64,13 @@ public class Driver
         Button button = Resolve<Button>(path, out why);
         if (button == null)
         {
+            return false;
+        }
+        string guide = Guide();
+        if (Game.zhiDaoPanel.gameObject.activeInHierarchy && !PathOf(button.gameObject).StartsWith(PathOf(Game.zhiDaoPanel.gameObject) + "/")
+            && !guide.EndsWith(" -> " + PathOf(button.gameObject)))
+        {
+            why = "the guide covers the screen; only its step's target takes a tap: " + guide;
             return false;
         }
         button.onClick.Invoke();
