@@ -23,15 +23,7 @@ public static class CommonDefine
     public static string GetEnumDescription(this Enum value)
     {
         FieldInfo field = value.GetType().GetField(value.ToString());
-        if (field == null)
-        {
-            return value.ToString();
-        }
         DescriptionAttribute description = field.GetCustomAttribute<DescriptionAttribute>();
-        if (description == null)
-        {
-            return value.ToString();
-        }
         return description.Description;
     }
 
@@ -91,20 +83,14 @@ public static class CommonDefine
     {
         List<List<string>> rows = new List<List<string>>();
         TextAsset textAsset = Resources.Load(path, typeof(TextAsset)) as TextAsset;
-        if (textAsset == null)
-        {
-            Debug.LogError("ReadResourcesText: no resource " + path);
-            return rows;
-        }
         string[] lines = textAsset.text.TrimStart('\uFEFF').Replace("\r\n", "\n").Split('\n');
         foreach (string line in lines)
         {
-            string row = line.TrimEnd('\r');
-            if (row.Trim() == string.Empty)
+            if (line.Trim() == string.Empty)
             {
                 continue;
             }
-            rows.Add(new List<string>(row.Split(new string[] { splitChar }, StringSplitOptions.None)));
+            rows.Add(new List<string>(line.Split(new string[] { splitChar }, StringSplitOptions.None)));
         }
         return rows;
     }
@@ -126,10 +112,6 @@ public static class CommonDefine
     public static int GetTextLine(Text text)
     {
         // preferredHeight is the shown lines times the line height, fontSize * 1.2.
-        if (text.fontSize <= 0)
-        {
-            return text.text.Split('\n').Length;
-        }
         return (int)Math.Round(text.preferredHeight / (text.fontSize * 1.2f));
     }
 }

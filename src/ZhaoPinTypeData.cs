@@ -3,7 +3,6 @@
 /// </summary>
 public class ZhaoPinTypeData
 {
-    public enZhaoPinType zhaoPinType;
     public int chiXuShiJian;
     public long huaFei;
     public int mianShiRenShu;
@@ -11,7 +10,6 @@ public class ZhaoPinTypeData
 
     public ZhaoPinTypeData(enZhaoPinType zhaoPinType, int chiXuShiJian, long huaFei, int mianShiRenShu, float mianShiGaiLv)
     {
-        this.zhaoPinType = zhaoPinType;
         this.chiXuShiJian = chiXuShiJian;
         this.huaFei = huaFei;
         this.mianShiRenShu = mianShiRenShu;

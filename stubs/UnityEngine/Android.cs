@@ -8,7 +8,7 @@ namespace UnityEngine
     {
         private readonly string className;
 
-        public AndroidJavaObject(string className, params object[] args)
+        public AndroidJavaObject(string className)
         {
             this.className = className;
         }
@@ -25,16 +25,12 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Gives default(T), except for an AndroidJavaObject: a stand-in object named after the field.
+        /// Gives a stand-in object named after the field.
         /// </summary>
         public T GetStatic<T>(string fieldName)
         {
             StandInLog.Write("Android " + className + "." + fieldName);
-            if (typeof(T) == typeof(AndroidJavaObject))
-            {
-                return (T)(object)new AndroidJavaObject(fieldName);
-            }
-            return default(T);
+            return (T)(object)new AndroidJavaObject(fieldName);
         }
 
         private static string CanShu(object[] args)

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: MonoBehaviour, its messages and coroutines, the frame loop, Time, Application, Debug.
+// Stand-in for the Unity engine: MonoBehaviour, its messages and coroutines, the frame loop, Time, Application, Debug; also StandInLog, the stand-ins' log.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,11 +15,6 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            if (routine == null)
-            {
-                Debug.LogError("StartCoroutine was given no routine.");
-                return null;
-            }
             if (isDestroyed || gameObject == null || !gameObject.wasActive)
             {
                 Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
@@ -90,7 +85,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
-        public static float time { get; internal set; }
     }
 
     /// <summary>
@@ -119,7 +113,6 @@ namespace UnityEngine
             frameCount++;
             gameTime += deltaTime;
             Time.deltaTime = deltaTime;
-            Time.time = (float)gameTime;
             inFrame = true;
             try
             {
@@ -190,7 +183,6 @@ namespace UnityEngine
             frameCount = 0;
             gameTime = 0;
             Time.deltaTime = 0;
-            Time.time = 0;
             inFrame = false;
             inEndOfFrame = false;
             Application.isQuitting = false;
@@ -216,7 +208,7 @@ namespace UnityEngine
 
         /// <summary>
         /// Tells the behaviours of go and of its descendants whose activeInHierarchy changed:
-        /// Awake (first time) and OnEnable, or coroutines stopped and OnDisable.
+        /// Awake (first time) and OnEnable, or coroutines stopped.
         /// </summary>
         internal static void RefreshActive(GameObject go)
         {
@@ -242,11 +234,7 @@ namespace UnityEngine
                     else
                     {
                         behaviour.StopAllCoroutines();
-                        if (behaviour.enableSent)
-                        {
-                            behaviour.enableSent = false;
-                            Send(behaviour, "OnDisable", null);
-                        }
+                        behaviour.enableSent = false;
                     }
                 }
             }
@@ -273,23 +261,6 @@ namespace UnityEngine
             {
                 behaviour.enableSent = true;
                 Send(behaviour, "OnEnable", null);
-            }
-        }
-
-        internal static void RefreshEnabled(MonoBehaviour behaviour)
-        {
-            if (behaviour.isDestroyed || behaviour.gameObject == null || !behaviour.gameObject.wasActive)
-            {
-                return;
-            }
-            if (behaviour.isEnabled)
-            {
-                Wake(behaviour);
-            }
-            else if (behaviour.enableSent)
-            {
-                behaviour.enableSent = false;
-                Send(behaviour, "OnDisable", null);
             }
         }
 
@@ -330,28 +301,6 @@ namespace UnityEngine
             {
                 MarkDestroyed(child.gameObject);
             }
-        }
-
-        internal static void DestroyComponent(Component component)
-        {
-            GameObject go = component.gameObject;
-            if (go == null || !go.components.Contains(component))
-            {
-                return;
-            }
-            MonoBehaviour behaviour = component as MonoBehaviour;
-            if (behaviour != null)
-            {
-                behaviour.StopAllCoroutines();
-                if (behaviour.enableSent)
-                {
-                    behaviour.enableSent = false;
-                    Send(behaviour, "OnDisable", null);
-                }
-                behaviour.isDestroyed = true;
-                behaviour.StopAllCoroutines();
-            }
-            go.components.Remove(component);
         }
 
         internal static void End(Coroutine coroutine)

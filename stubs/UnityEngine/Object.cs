@@ -24,20 +24,7 @@ namespace UnityEngine
                 throw new ArgumentException("The Object you want to instantiate is null.");
             }
             GameObject go = original as GameObject;
-            if (go != null)
-            {
-                return (T)(Object)KeLong.Clone(go, parent, out _);
-            }
-            Component component = original as Component;
-            if (component != null)
-            {
-                Dictionary<object, object> map;
-                KeLong.Clone(component.gameObject, parent, out map);
-                return (T)map[component];
-            }
-            T copy = (T)original.MemberwiseClone();
-            copy.name = original.name + "(Clone)";
-            return copy;
+            return (T)(Object)KeLong.Clone(go, parent, out _);
         }
 
         public static void Destroy(Object obj)
@@ -45,14 +32,6 @@ namespace UnityEngine
             if (obj is GameObject)
             {
                 EngineLoop.DestroyGameObject((GameObject)obj);
-            }
-            else if (obj is Transform)
-            {
-                Debug.LogError("Destroying the transform component is not allowed.");
-            }
-            else if (obj is Component)
-            {
-                EngineLoop.DestroyComponent((Component)obj);
             }
         }
 
@@ -68,7 +47,7 @@ namespace UnityEngine
         internal readonly RectTransform rectTransform;
         internal bool isActiveSelf = true;
         internal bool isDestroyed;
-        // The activeInHierarchy that the behaviours were last told about (OnEnable / OnDisable).
+        // The activeInHierarchy that the behaviours were last told about (OnEnable).
         internal bool wasActive;
 
         public GameObject(string name) : this(name, true)
@@ -140,10 +119,6 @@ namespace UnityEngine
 
         public Component AddComponent(Type type)
         {
-            if (typeof(Transform).IsAssignableFrom(type))
-            {
-                return rectTransform;
-            }
             if (isDestroyed)
             {
                 return null;
@@ -204,19 +179,6 @@ namespace UnityEngine
         public bool enabled
         {
             get { return isEnabled; }
-            set
-            {
-                if (isEnabled == value)
-                {
-                    return;
-                }
-                isEnabled = value;
-                MonoBehaviour behaviour = this as MonoBehaviour;
-                if (behaviour != null)
-                {
-                    EngineLoop.RefreshEnabled(behaviour);
-                }
-            }
         }
     }
 
@@ -233,7 +195,6 @@ namespace UnityEngine
         public Transform parent
         {
             get { return parentTransform; }
-            set { SetParent(value); }
         }
 
         /// <summary>
@@ -244,14 +205,6 @@ namespace UnityEngine
             if (p == parentTransform || gameObject.isDestroyed || (p != null && p.gameObject.isDestroyed))
             {
                 return;
-            }
-            for (Transform t = p; t != null; t = t.parentTransform)
-            {
-                if (t == this)
-                {
-                    Debug.LogError("A transform cannot be parented to itself or to one of its children.");
-                    return;
-                }
             }
             if (parentTransform != null)
             {
@@ -409,48 +362,11 @@ namespace UnityEngine
                 map[value] = eventCopy;
                 return eventCopy;
             }
-            if (value is Object)
-            {
-                return value;
-            }
-            Type type = value.GetType();
-            if (type.IsArray && typeof(Object).IsAssignableFrom(type.GetElementType()))
-            {
-                Array array = (Array)value;
-                Array arrayCopy = Array.CreateInstance(type.GetElementType(), array.Length);
-                for (int i = 0; i < array.Length; i++)
-                {
-                    arrayCopy.SetValue(Remap(array.GetValue(i), map), i);
-                }
-                map[value] = arrayCopy;
-                return arrayCopy;
-            }
-            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) && typeof(Object).IsAssignableFrom(type.GetGenericArguments()[0]))
-            {
-                IList list = (IList)value;
-                IList listCopy = (IList)Activator.CreateInstance(type);
-                foreach (object item in list)
-                {
-                    listCopy.Add(Remap(item, map));
-                }
-                map[value] = listCopy;
-                return listCopy;
-            }
             return value;
         }
 
         private static UnityAction RemapCall(UnityAction call, Dictionary<object, object> map)
         {
-            Delegate[] parts = call.GetInvocationList();
-            if (parts.Length > 1)
-            {
-                Delegate combined = null;
-                foreach (Delegate part in parts)
-                {
-                    combined = Delegate.Combine(combined, RemapCall((UnityAction)part, map));
-                }
-                return (UnityAction)combined;
-            }
             object target;
             if (call.Target is Object && map.TryGetValue(call.Target, out target))
             {

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Resources.Load from the Resources folder on disk, and the assets it gives (TextAsset, Sprite, AudioClip, AudioSource).
+// Stand-in for the Unity engine: Resources.Load from the Resources folder on disk, and the assets it gives (TextAsset, Sprite, AudioSource).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -7,21 +7,18 @@ namespace UnityEngine
 {
     public static class Resources
     {
-        private static string root;
         private static readonly HashSet<string> notText = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
         {
-            ".meta", ".png", ".jpg", ".jpeg", ".gif", ".bmp", ".tga", ".psd", ".tif", ".tiff", ".exr", ".hdr",
-            ".mp3", ".wav", ".ogg", ".aif", ".aiff"
+            ".meta", ".png"
         };
 
         public static string rootPath
         {
-            get { return root ?? Path.Combine(AppContext.BaseDirectory, "Resources"); }
-            set { root = value; }
+            get { return Path.Combine(AppContext.BaseDirectory, "Resources"); }
         }
 
         /// <summary>
-        /// A TextAsset from rootPath/path.* (any file that is not an image or a sound) or a Sprite
+        /// A TextAsset from rootPath/path.* (any file that is not an image) or a Sprite
         /// from rootPath/path.png; null where there is none.
         /// </summary>
         public static Object Load(string path, Type type)
@@ -77,17 +74,12 @@ namespace UnityEngine
     {
     }
 
-    public class AudioClip : Object
-    {
-    }
-
     /// <summary>
     /// There is no sound device: Play does nothing.
     /// </summary>
     public class AudioSource : Behaviour
     {
         public float volume = 1;
-        public AudioClip clip;
 
         public void Play()
         {

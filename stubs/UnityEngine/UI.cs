@@ -7,15 +7,8 @@ namespace UnityEngine.UI
 {
     public enum TextAnchor
     {
-        UpperLeft,
-        UpperCenter,
-        UpperRight,
         MiddleLeft,
-        MiddleCenter,
-        MiddleRight,
-        LowerLeft,
-        LowerCenter,
-        LowerRight
+        MiddleCenter
     }
 
     public class Text : MonoBehaviour
@@ -125,7 +118,6 @@ namespace UnityEngine.UI
     public class Image : MonoBehaviour
     {
         public Sprite sprite;
-        public Color color = Color.white;
     }
 
     public class Button : MonoBehaviour

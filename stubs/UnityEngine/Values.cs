@@ -20,33 +20,6 @@ namespace UnityEngine
             get { return new Vector2(0, 0); }
         }
 
-        public static Vector2 operator +(Vector2 a, Vector2 b)
-        {
-            return new Vector2(a.x + b.x, a.y + b.y);
-        }
-
-        public static Vector2 operator -(Vector2 a, Vector2 b)
-        {
-            return new Vector2(a.x - b.x, a.y - b.y);
-        }
-
-        public static Vector2 operator *(Vector2 a, float d)
-        {
-            return new Vector2(a.x * d, a.y * d);
-        }
-
-        public static bool operator ==(Vector2 a, Vector2 b)
-        {
-            float dx = a.x - b.x;
-            float dy = a.y - b.y;
-            return dx * dx + dy * dy < 9.99999944E-11f;
-        }
-
-        public static bool operator !=(Vector2 a, Vector2 b)
-        {
-            return !(a == b);
-        }
-
         public static implicit operator Vector3(Vector2 v)
         {
             return new Vector3(v.x, v.y, 0);
@@ -55,21 +28,6 @@ namespace UnityEngine
         public static implicit operator Vector2(Vector3 v)
         {
             return new Vector2(v.x, v.y);
-        }
-
-        public override bool Equals(object other)
-        {
-            return other is Vector2 && x.Equals(((Vector2)other).x) && y.Equals(((Vector2)other).y);
-        }
-
-        public override int GetHashCode()
-        {
-            return x.GetHashCode() ^ (y.GetHashCode() << 2);
-        }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2})", x, y);
         }
     }
 
@@ -84,13 +42,6 @@ namespace UnityEngine
             this.x = x;
             this.y = y;
             this.z = z;
-        }
-
-        public Vector3(float x, float y)
-        {
-            this.x = x;
-            this.y = y;
-            z = 0;
         }
 
         public static Vector3 zero
@@ -116,16 +67,6 @@ namespace UnityEngine
         public static Vector3 operator *(Vector3 a, float d)
         {
             return new Vector3(a.x * d, a.y * d, a.z * d);
-        }
-
-        public static Vector3 operator *(float d, Vector3 a)
-        {
-            return new Vector3(a.x * d, a.y * d, a.z * d);
-        }
-
-        public static Vector3 operator /(Vector3 a, float d)
-        {
-            return new Vector3(a.x / d, a.y / d, a.z / d);
         }
 
         public static bool operator ==(Vector3 a, Vector3 b)
@@ -172,11 +113,6 @@ namespace UnityEngine
         {
             return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2);
         }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2}, {2:F2})", x, y, z);
-        }
     }
 
     public struct Color
@@ -215,40 +151,6 @@ namespace UnityEngine
         public static Color white
         {
             get { return new Color(1, 1, 1, 1); }
-        }
-
-        public static bool operator ==(Color lhs, Color rhs)
-        {
-            float dr = lhs.r - rhs.r;
-            float dg = lhs.g - rhs.g;
-            float db = lhs.b - rhs.b;
-            float da = lhs.a - rhs.a;
-            return dr * dr + dg * dg + db * db + da * da < 9.99999944E-11f;
-        }
-
-        public static bool operator !=(Color lhs, Color rhs)
-        {
-            return !(lhs == rhs);
-        }
-
-        public override bool Equals(object other)
-        {
-            if (!(other is Color))
-            {
-                return false;
-            }
-            Color c = (Color)other;
-            return r.Equals(c.r) && g.Equals(c.g) && b.Equals(c.b) && a.Equals(c.a);
-        }
-
-        public override int GetHashCode()
-        {
-            return r.GetHashCode() ^ (g.GetHashCode() << 2) ^ (b.GetHashCode() >> 2) ^ (a.GetHashCode() >> 1);
-        }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
         }
     }
 
