@@ -66,11 +66,10 @@ public class Driver
         {
             return false;
         }
-        string guide = Guide();
         if (Game.zhiDaoPanel.gameObject.activeInHierarchy && !PathOf(button.gameObject).StartsWith(PathOf(Game.zhiDaoPanel.gameObject) + "/")
-            && !guide.EndsWith(" -> " + PathOf(button.gameObject)))
+            && !Guide().EndsWith(" -> " + PathOf(button.gameObject)))
         {
-            why = "the guide covers the screen; only its step's target takes a tap: " + guide;
+            why = "the guide covers the screen; only its step's target takes a tap: " + Guide();
             return false;
         }
         button.onClick.Invoke();

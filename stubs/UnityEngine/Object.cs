@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: Object, GameObject, Component, Transform, the hierarchy and Instantiate.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine.Events;
@@ -24,7 +23,7 @@ namespace UnityEngine
                 throw new ArgumentException("The Object you want to instantiate is null.");
             }
             GameObject go = original as GameObject;
-            return (T)(Object)KeLong.Clone(go, parent, out _);
+            return (T)(Object)KeLong.Clone(go, parent);
         }
 
         public static void Destroy(Object obj)
@@ -269,9 +268,9 @@ namespace UnityEngine
     /// </summary>
     internal static class KeLong
     {
-        public static GameObject Clone(GameObject original, Transform parent, out Dictionary<object, object> map)
+        public static GameObject Clone(GameObject original, Transform parent)
         {
-            map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
+            Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             List<Component> originals = new List<Component>();
             GameObject copy = CopyTree(original, null, map, originals);
             copy.name = original.name + "(Clone)";

@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: value types (Vector2, Vector3, Color), Mathf and HideInInspector.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
