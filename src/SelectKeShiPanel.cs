@@ -43,7 +43,8 @@ public class SelectKeShiPanel : BasePanel
 			if(panelType == enSelectKeShiPanelType.JiaoXue)
 			{
 				keShiButtonTextList[i].text +=":<color=#50ff3e>" + keShi.keYanDengJi + "</color>级";
-				keShiButtonTextList[i].text += "\r\n" + CommonDefine.GetEnumDescription(keShi.GetMaxJiaoXueZhiChengYiSheng().jiaoXueZhiCheng)+ "</color>";
+				YiSheng jiaoXueYiSheng = keShi.GetMaxJiaoXueZhiChengYiSheng();
+				keShiButtonTextList[i].text += "\r\n" + CommonDefine.GetEnumDescription(jiaoXueYiSheng == null ? enJiaoXueZhiCheng.NULL : jiaoXueYiSheng.jiaoXueZhiCheng)+ "</color>";
 			}
 		}
 	}

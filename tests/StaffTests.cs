@@ -472,7 +472,7 @@ public class StaffTests
                 GameDatas.DoShiJia(enShiJianType.ZiRanZaiHai);
                 GameDatas.DoShiJia(enShiJianType.ZhuanJiaHuiZhen);
                 Before(3, 1, 3);
-                foreach (int id in new[] { 13, 32, 40, 80, 120, 160, 200, 240 })
+                foreach (int id in new[] { 13, 32, 80, 120, 160, 200, 240 })
                 {
                     Hire(id);
                 }
@@ -481,6 +481,9 @@ public class StaffTests
             Assert.StartsWith("院长大人，有一批医学院的学生申请进入我院进行一次为期90天的学习活动，是否接收？", t.Dialog());
             t.Click(Ok);
             Assert.Equal("<color=#dcd7bb>内科:<color=#50ff3e>0</color>级\r\n教授</color>", t.Text("SelectKeShiPanel/OnKeShiButtonClick1/keShiButtonText"));
+            // 外科 has no doctor: its second line reads 无, and the label after it is filled.
+            Assert.Equal("<color=#dcd7bb>外科:<color=#50ff3e>0</color>级\r\n无</color>", t.Text("SelectKeShiPanel/OnKeShiButtonClick2/keShiButtonText"));
+            Assert.Equal("<color=#dcd7bb>儿科:<color=#50ff3e>0</color>级\r\n讲师</color>", t.Text("SelectKeShiPanel/OnKeShiButtonClick3/keShiButtonText"));
             t.Click("OnKeShiButtonClick1");
             Assert.Equal("成功安排该批医学生进入本院学习！", t.Dialog());
             Assert.Equal(new[] { "5", "NeiKe" }, Assert.Single(Y.yiYuanZhuangTaiList).canShuList);
