@@ -85,8 +85,8 @@ public class MianShiPanel : BasePanel
 		}
 
 		// With n items the content spans n cells and n-1 gaps; e.g. 3 items, cell 100, spacing 10
-		// gives 320. With zero items this goes negative (-spacing).
-		float contentHeight = (mianShiRenYuanGoList.Count - 1) * (gridLayoutGroup.cellSize.y + gridLayoutGroup.spacing.y) + gridLayoutGroup.cellSize.y;
+		// gives 320. With zero items it is 0.
+		float contentHeight = System.Math.Max(0, (mianShiRenYuanGoList.Count - 1) * (gridLayoutGroup.cellSize.y + gridLayoutGroup.spacing.y) + gridLayoutGroup.cellSize.y);
 		(gridLayoutGroup.transform as RectTransform).sizeDelta = new Vector2(0, contentHeight);
 		// Restores the scroll offset saved when the detail view opened; it is zero on first show
 		// and while the detail view is open.

@@ -103,8 +103,8 @@ public class RenYuanPanel : BasePanel
 			renYuanGoList.Add(go);
 			renyuanItem.SetYiShengData(item);
 		}
-		// Same height rule as the interview list: n cells plus n-1 gaps.
-		float contentHeight =(renYuanGoList.Count-1)*(gridLayoutGroup.cellSize.y+ gridLayoutGroup.spacing.y)+ gridLayoutGroup.cellSize.y;
+		// Same height rule as the interview list: n cells plus n-1 gaps, and 0 for no cell.
+		float contentHeight =System.Math.Max(0, (renYuanGoList.Count-1)*(gridLayoutGroup.cellSize.y+ gridLayoutGroup.spacing.y)+ gridLayoutGroup.cellSize.y);
 		(gridLayoutGroup.transform as RectTransform).sizeDelta = new Vector2(0, contentHeight);
 		gridLayoutGroup.transform.localPosition = showXiangQingPosition;
 
@@ -283,7 +283,8 @@ public class RenYuanPanel : BasePanel
 		if (currentYiSheng.PeiYang())
 		{
 			// Reopening the detail view needs it closed first; DoShowXiangQingBk toggles, and
-			// xiangQingBk is still open here.
+			// xiangQingBk is still open here, so the first call closes it and the second reopens it.
+			DoShowXiangQingBk(currentSelectRenYuanItem);
 			DoShowXiangQingBk(currentSelectRenYuanItem);
 		}
 		else

@@ -94,7 +94,7 @@ public class TongJiPanel : BasePanel {
             if (jieZhenRenShuValue != 0) {
                 // Rounded to two places before scaling, e.g. 7 cured of 9 seen gives 0.78, shown
                 // as 78%. Zero seen shows "-" so nothing is divided by zero.
-                int rate = (int)(System.Math.Round((float)zhiYuRenShuValue / jieZhenRenShuValue, 2) * 100);
+                int rate = (int)System.Math.Round(System.Math.Round((float)zhiYuRenShuValue / jieZhenRenShuValue, 2) * 100);
                 this.zhiYuLvValueText.text += rate + "%";
             } else {
                 this.zhiYuLvValueText.text += "-";
@@ -107,7 +107,7 @@ public class TongJiPanel : BasePanel {
         if (tongJiSums[enTongJiType.JieDaiBingRen] == 0) {
             this.zhiYuLvValueText.text += "\r\n-";
         } else {
-            this.zhiYuLvValueText.text += "\r\n" + (int)(System.Math.Round((float)tongJiSums[enTongJiType.BingRenZhiYu] / tongJiSums[enTongJiType.JieDaiBingRen], 2) * 100) + "%";
+            this.zhiYuLvValueText.text += "\r\n" + (int)System.Math.Round(System.Math.Round((float)tongJiSums[enTongJiType.BingRenZhiYu] / tongJiSums[enTongJiType.JieDaiBingRen], 2) * 100) + "%";
         }
         this.shouYiValueText.text += "\r\n" + shouYi.NumberToString() + "元";
     }
