@@ -18,7 +18,7 @@ public class BasePanel : MonoBehaviour
         basePanelCount++;
         GameManager.gameManagerInsta.yiYuanShiJianManager.isZanTingShiJian = true;
         GameManager.gameManagerInsta.mainPanel.yiYuanShiJianText.color = Color.red;
-        GameManager.gameManagerInsta.mainPanel.RefrshYiYuanShiJian();
+        GameManager.gameManagerInsta.mainPanel.RefreshYiYuanShiJian();
         GameManager.gameManagerInsta.mainPanel.yiYuanShiJianText.text += "\r\n时间冻结中…";
         gameObject.SetActive(true);
     }
@@ -32,7 +32,7 @@ public class BasePanel : MonoBehaviour
         {
             GameManager.gameManagerInsta.yiYuanShiJianManager.isZanTingShiJian = false;
             GameManager.gameManagerInsta.mainPanel.yiYuanShiJianText.color = Color.white;
-            GameManager.gameManagerInsta.mainPanel.RefrshYiYuanShiJian();
+            GameManager.gameManagerInsta.mainPanel.RefreshYiYuanShiJian();
             GameManager.gameManagerInsta.mainPanel.ShowPanel();
         }
         gameObject.SetActive(false);

@@ -75,7 +75,7 @@ public class GameDatas
     /// 医院等级，病人等级概率
     /// </summary>
     static Dictionary<enYiYuanDengJi, List<double>> jiBingDengJiRates = new Dictionary<enYiYuanDengJi, List<double>>();
-    static Dictionary<enYiYuanDengJi, enKeShiDengJi> jiBiDengJiKeShiDengJis = new Dictionary<enYiYuanDengJi, enKeShiDengJi>()
+    static Dictionary<enYiYuanDengJi, enKeShiDengJi> yiYuanDengJiKeShiDengJis = new Dictionary<enYiYuanDengJi, enKeShiDengJi>()
     {
         {enYiYuanDengJi.YiJiBingDeng,enKeShiDengJi.XianJi},
         {enYiYuanDengJi.YiJiYiDeng,enKeShiDengJi.XianJi},
@@ -225,14 +225,14 @@ public class GameDatas
             // divided by 100.
             enLinChuangZhiCheng level = (enLinChuangZhiCheng)(byte)(i / 10 + 1);
             int id = i % 10 + 1;
-            float sometimes = float.Parse(list_jiBingZhiYuLvs[i][0]) / 100f;
+            float gaiLv = float.Parse(list_jiBingZhiYuLvs[i][0]) / 100f;
             if (jiBingZhiYuLvs.ContainsKey(level))
             {
-                jiBingZhiYuLvs[level].Add(id, sometimes);
+                jiBingZhiYuLvs[level].Add(id, gaiLv);
             }
             else
             {
-                jiBingZhiYuLvs.Add(level, new Dictionary<int, float>() { [id] = sometimes });
+                jiBingZhiYuLvs.Add(level, new Dictionary<int, float>() { [id] = gaiLv });
             }
         }
 
@@ -250,14 +250,14 @@ public class GameDatas
             // title with research level 1.
             enJiaoXueZhiCheng level = (enJiaoXueZhiCheng)(byte)(i / 10);
             int keYanDengJi = i % 10 + 1;
-            float sometimes = float.Parse(list_KeYanChengGongLv[i][0]) / 100f;
+            float gaiLv = float.Parse(list_KeYanChengGongLv[i][0]) / 100f;
             if (keYanChengGongLvs.ContainsKey(level))
             {
-                keYanChengGongLvs[level].Add(keYanDengJi, sometimes);
+                keYanChengGongLvs[level].Add(keYanDengJi, gaiLv);
             }
             else
             {
-                keYanChengGongLvs.Add(level, new Dictionary<int, float>() { [keYanDengJi] = sometimes });
+                keYanChengGongLvs.Add(level, new Dictionary<int, float>() { [keYanDengJi] = gaiLv });
             }
         }
 
@@ -338,14 +338,14 @@ public class GameDatas
         {
             enYiYuanDengJi yiYuanDengJi = (enYiYuanDengJi)(byte)(int.Parse(list_jiaoXueZhiChengShengJi[i][0]));
             enJiaoXueZhiCheng jiaoXueZhiChengShengJi = (enJiaoXueZhiCheng)(byte)(int.Parse(list_jiaoXueZhiChengShengJi[i][1]));
-            float sometimes = float.Parse(list_jiaoXueZhiChengShengJi[i][2]) / 100f;
+            float gaiLv = float.Parse(list_jiaoXueZhiChengShengJi[i][2]) / 100f;
             if (jiaoXueZhiChengShengJiGaiLvs.ContainsKey(yiYuanDengJi))
             {
-                jiaoXueZhiChengShengJiGaiLvs[yiYuanDengJi].Add(jiaoXueZhiChengShengJi, sometimes);
+                jiaoXueZhiChengShengJiGaiLvs[yiYuanDengJi].Add(jiaoXueZhiChengShengJi, gaiLv);
             }
             else
             {
-                jiaoXueZhiChengShengJiGaiLvs.Add(yiYuanDengJi, new Dictionary<enJiaoXueZhiCheng, float>() { { jiaoXueZhiChengShengJi, sometimes } });
+                jiaoXueZhiChengShengJiGaiLvs.Add(yiYuanDengJi, new Dictionary<enJiaoXueZhiCheng, float>() { { jiaoXueZhiChengShengJi, gaiLv } });
             }
         }
 
@@ -378,10 +378,10 @@ public class GameDatas
     public static void LoadPromptText()
     {
         promptTextList.Clear();
-        List<List<string>> list_zhiYuShouYi = CommonDefine.ReadResourcesText("GameDatas/PromptText", splitChar);
-        for (int i = 0; i < list_zhiYuShouYi.Count; i++)
+        List<List<string>> list_promptText = CommonDefine.ReadResourcesText("GameDatas/PromptText", splitChar);
+        for (int i = 0; i < list_promptText.Count; i++)
         {
-            promptTextList.Add(list_zhiYuShouYi[i][0]);
+            promptTextList.Add(list_promptText[i][0]);
         }
 
         // These hints are built from constants and event data, so they must come after the
@@ -654,18 +654,18 @@ public class GameDatas
                 continue;
             }
             string[] keShiTongJis = PlayerPrefs.GetString(key).Split(new string[] { GameDatas.splitChar }, StringSplitOptions.None);
-            // Each statistics record has four fields: department, statistic type, day, value.
+            // Each statistics record has four fields: department, statistic type, disease level, count.
             for (int t = 0; t < keShiTongJis.Length; t += 4)
             {
-                int q = 0;
-                enKeShi ks = (enKeShi)Enum.Parse(typeof(enKeShi), keShiTongJis[t + q++]);
-                enTongJiType tongJiType = (enTongJiType)Enum.Parse(typeof(enTongJiType), keShiTongJis[t + q++]);
-                int day = int.Parse(keShiTongJis[t + q++]);
-                int val = int.Parse(keShiTongJis[t + q++]);
+                int col = 0;
+                enKeShi ks = (enKeShi)Enum.Parse(typeof(enKeShi), keShiTongJis[t + col++]);
+                enTongJiType tongJiType = (enTongJiType)Enum.Parse(typeof(enTongJiType), keShiTongJis[t + col++]);
+                int jiBingDengJi = int.Parse(keShiTongJis[t + col++]);
+                int val = int.Parse(keShiTongJis[t + col++]);
 
                 // The nested dictionaries for each department and statistic type must already
-                // exist in TongJi, and Add throws if a day appears twice.
-                tongJi_Month[ks][tongJiType].Add(day, val);
+                // exist in TongJi, and Add throws if a disease level appears twice.
+                tongJi_Month[ks][tongJiType].Add(jiBingDengJi, val);
             }
         }
     }
@@ -777,18 +777,18 @@ public class GameDatas
         // the founding year, and the next one is placed in the window after the current day. For
         // example, with timeSpace 30 and yiYuanCunHuoDay 45, minDay = (45 / 30 + 1) × 30 = 60.
         int minDay = (GameDatas.yiYuan.yiYuanCunHuoDay / shiJianData.timeSpace + 1) * shiJianData.timeSpace;
-        DateTime createDataTime = DateTime.Parse(GameDatas.yiYuan.createYiYuanDateTimeYear + "/" + "01/01");
+        DateTime createDateTime = DateTime.Parse(GameDatas.yiYuan.createYiYuanDateTimeYear + "/" + "01/01");
 
-        DateTime dateTime40 = createDataTime.AddDays(minDay);
-        DateTime dateTime50 = dateTime40.AddDays(shiJianData.timeSpace - 1);
+        DateTime startDateTime = createDateTime.AddDays(minDay);
+        DateTime endDateTime = startDateTime.AddDays(shiJianData.timeSpace - 1);
 
         // intervalDay is always timeSpace - 1, so the event day is somewhere in days 0 to
         // timeSpace - 1 of that window.
-        int intervalDay = (int)(dateTime50 - dateTime40).TotalDays;
+        int intervalDay = (int)(endDateTime - startDateTime).TotalDays;
 
         int randomDay = CommonDefine.RandomInt(0, intervalDay);
 
-        DateTime nextDate = dateTime40.AddDays(randomDay);
+        DateTime nextDate = startDateTime.AddDays(randomDay);
         return nextDate;
     }
 
@@ -1050,20 +1050,20 @@ public class GameDatas
         // them. Adding a field means changing both methods and the step of 10.
         for (int i = 0; i < datas.Length; i += 10)
         {
-            int id = 0;
-            int ysId = int.Parse(datas[i + id++]);
+            int col = 0;
+            int ysId = int.Parse(datas[i + col++]);
             // A fresh copy of the template doctor carries the fixed attributes; only the fields
             // that change in play come from the save.
             YiSheng yiSheng = GameDatas.yiShengs[ysId].CopyYiShengData();
-            yiSheng.linChuangZhiCheng = (enLinChuangZhiCheng)Enum.Parse(typeof(enLinChuangZhiCheng), datas[i + id++]);
-            yiSheng.jiaoXueZhiCheng = (enJiaoXueZhiCheng)Enum.Parse(typeof(enJiaoXueZhiCheng), datas[i + id++]);
-            yiSheng.isZuoZhen = bool.Parse(datas[i + id++]);
-            yiSheng.chuShengShiJian = DateTime.Parse(datas[i + id++]);
-            yiSheng.zhiWuGongZuoStartTime = DateTime.Parse(datas[i + id++]);
-            yiSheng.isBaoMing = bool.Parse(datas[i + id++]);
-            yiSheng.isLieTouZhaoPin = bool.Parse(datas[i + id++]);
-            yiSheng.peiYangStartTime = DateTime.Parse(datas[i + id++]);
-            yiSheng.peiYangCiShu = int.Parse(datas[i + id++]);
+            yiSheng.linChuangZhiCheng = (enLinChuangZhiCheng)Enum.Parse(typeof(enLinChuangZhiCheng), datas[i + col++]);
+            yiSheng.jiaoXueZhiCheng = (enJiaoXueZhiCheng)Enum.Parse(typeof(enJiaoXueZhiCheng), datas[i + col++]);
+            yiSheng.isZuoZhen = bool.Parse(datas[i + col++]);
+            yiSheng.chuShengShiJian = DateTime.Parse(datas[i + col++]);
+            yiSheng.zhiWuGongZuoStartTime = DateTime.Parse(datas[i + col++]);
+            yiSheng.isBaoMing = bool.Parse(datas[i + col++]);
+            yiSheng.isLieTouZhaoPin = bool.Parse(datas[i + col++]);
+            yiSheng.peiYangStartTime = DateTime.Parse(datas[i + col++]);
+            yiSheng.peiYangCiShu = int.Parse(datas[i + col++]);
             GameDatas.yiYuan.playerYiShengs.Add(ysId, yiSheng);
         }
         // Patient data is read only after every doctor exists, and working intensity is set up
@@ -1118,10 +1118,10 @@ public class GameDatas
         // this has to run after the doctors have been read.
         for (int i = 0; i < datas.Length; i += 3)
         {
-            int id = 0;
-            int ysId = int.Parse(datas[i + id++]);
-            int bingRenDengJi = int.Parse(datas[i + id++]);
-            int zhiLiaoBingRenSuoYouShu = int.Parse(datas[i + id++]);
+            int col = 0;
+            int ysId = int.Parse(datas[i + col++]);
+            int bingRenDengJi = int.Parse(datas[i + col++]);
+            int zhiLiaoBingRenSuoYouShu = int.Parse(datas[i + col++]);
             GameDatas.yiYuan.playerYiShengs[ysId].zhiLiaoBingRenDatas.Add(bingRenDengJi, zhiLiaoBingRenSuoYouShu);
         }
     }
@@ -1172,14 +1172,14 @@ public class GameDatas
             // Departments without a saved record keep the defaults of new KeShi().
             for (int i = 0; i < datas.Length; i += 6)
             {
-                int id = 0;
-                enKeShi eKeShi = (enKeShi)Enum.Parse(typeof(enKeShi), datas[i + id++]);
+                int col = 0;
+                enKeShi eKeShi = (enKeShi)Enum.Parse(typeof(enKeShi), datas[i + col++]);
                 KeShi keShi = GameDatas.yiYuan.playerkeShis[eKeShi];
-                keShi.keShiDengJi = (enKeShiDengJi)Enum.Parse(typeof(enKeShiDengJi), datas[i + id++]);
-                keShi.keYanDengJi = int.Parse(datas[i + id++]);
-                keShi.keShiShengWang = int.Parse(datas[i + id++]);
-                keShi.keYanStartDateTime = DateTime.Parse(datas[i + id++]);
-                keShi.isCeLue = bool.Parse(datas[i + id++]);
+                keShi.keShiDengJi = (enKeShiDengJi)Enum.Parse(typeof(enKeShiDengJi), datas[i + col++]);
+                keShi.keYanDengJi = int.Parse(datas[i + col++]);
+                keShi.keShiShengWang = int.Parse(datas[i + col++]);
+                keShi.keYanStartDateTime = DateTime.Parse(datas[i + col++]);
+                keShi.isCeLue = bool.Parse(datas[i + col++]);
             }
         }
     }
@@ -1198,7 +1198,7 @@ public class GameDatas
         // A department ranked above the level normally tied to the hospital's rank draws patients
         // from the next hospital rank's table. The maxJiBingDengJi check keeps the index from
         // going past the last rank (10, SanJiTeDeng).
-        if ((byte)GameDatas.yiYuan.yiYuanDengJi < GameDatas.maxJiBingDengJi && (byte)keShi.keShiDengJi > (byte)jiBiDengJiKeShiDengJis[GameDatas.yiYuan.yiYuanDengJi])
+        if ((byte)GameDatas.yiYuan.yiYuanDengJi < GameDatas.maxJiBingDengJi && (byte)keShi.keShiDengJi > (byte)yiYuanDengJiKeShiDengJis[GameDatas.yiYuan.yiYuanDengJi])
         {
             yiYuanDengJi++;
         }
@@ -1551,11 +1551,11 @@ public class GameDatas
         bool tianJiaSuccessed = false;
         if (PlayerPrefs.HasKey(saveKeys.KeShiJiaoXueShiBaiCiShuKey))
         {
-            List<string> chuanQis = new List<string>(PlayerPrefs.GetString(saveKeys.KeShiJiaoXueShiBaiCiShuKey).Split(new string[] { GameDatas.splitChar }, StringSplitOptions.None));
-            for (int i = 0; i < chuanQis.Count; i += 2)
+            List<string> keShiCiShus = new List<string>(PlayerPrefs.GetString(saveKeys.KeShiJiaoXueShiBaiCiShuKey).Split(new string[] { GameDatas.splitChar }, StringSplitOptions.None));
+            for (int i = 0; i < keShiCiShus.Count; i += 2)
             {
-                enKeShi ks2 = (enKeShi)Enum.Parse(typeof(enKeShi), chuanQis[i]);
-                int shiBaiCiShu = int.Parse(chuanQis[i + 1]);
+                enKeShi ks2 = (enKeShi)Enum.Parse(typeof(enKeShi), keShiCiShus[i]);
+                int shiBaiCiShu = int.Parse(keShiCiShus[i + 1]);
                 if (ks == ks2)
                 {
                     tianJiaSuccessed = true;
@@ -1594,11 +1594,11 @@ public class GameDatas
         {
             return 0;
         }
-        List<string> chuanQis = new List<string>(PlayerPrefs.GetString(saveKeys.KeShiJiaoXueShiBaiCiShuKey).Split(new string[] { GameDatas.splitChar }, StringSplitOptions.None));
-        for (int i = 0; i < chuanQis.Count; i += 2)
+        List<string> keShiCiShus = new List<string>(PlayerPrefs.GetString(saveKeys.KeShiJiaoXueShiBaiCiShuKey).Split(new string[] { GameDatas.splitChar }, StringSplitOptions.None));
+        for (int i = 0; i < keShiCiShus.Count; i += 2)
         {
-            enKeShi ks2 = (enKeShi)Enum.Parse(typeof(enKeShi), chuanQis[i]);
-            int shiBaiCiShu = int.Parse(chuanQis[i + 1]);
+            enKeShi ks2 = (enKeShi)Enum.Parse(typeof(enKeShi), keShiCiShus[i]);
+            int shiBaiCiShu = int.Parse(keShiCiShus[i + 1]);
             if (ks == ks2)
             {
                 return shiBaiCiShu;
@@ -1613,30 +1613,30 @@ public class GameDatas
         {
             return;
         }
-        string chuanQiChuanChengRens = string.Empty;
-        List<string> chuanQis = new List<string>(PlayerPrefs.GetString(saveKeys.KeShiJiaoXueShiBaiCiShuKey).Split(new string[] { GameDatas.splitChar }, StringSplitOptions.None));
-        for (int i = 0; i < chuanQis.Count; i += 2)
+        string datas = string.Empty;
+        List<string> keShiCiShus = new List<string>(PlayerPrefs.GetString(saveKeys.KeShiJiaoXueShiBaiCiShuKey).Split(new string[] { GameDatas.splitChar }, StringSplitOptions.None));
+        for (int i = 0; i < keShiCiShus.Count; i += 2)
         {
-            enKeShi ks2 = (enKeShi)Enum.Parse(typeof(enKeShi), chuanQis[i]);
-            int shiBaiCiShu = int.Parse(chuanQis[i + 1]);
+            enKeShi ks2 = (enKeShi)Enum.Parse(typeof(enKeShi), keShiCiShus[i]);
+            int shiBaiCiShu = int.Parse(keShiCiShus[i + 1]);
             if (ks == ks2)
             {
                 continue;
             }
-            if (chuanQiChuanChengRens != string.Empty)
+            if (datas != string.Empty)
             {
-                chuanQiChuanChengRens += GameDatas.splitChar;
+                datas += GameDatas.splitChar;
             }
-            chuanQiChuanChengRens += ks2 + GameDatas.splitChar + shiBaiCiShu;
+            datas += ks2 + GameDatas.splitChar + shiBaiCiShu;
         }
 
-        if (chuanQiChuanChengRens == string.Empty)
+        if (datas == string.Empty)
         {
             PlayerPrefs.DeleteKey(saveKeys.KeShiJiaoXueShiBaiCiShuKey);
         }
         else
         {
-            PlayerPrefs.SetString(saveKeys.KeShiJiaoXueShiBaiCiShuKey, chuanQiChuanChengRens);
+            PlayerPrefs.SetString(saveKeys.KeShiJiaoXueShiBaiCiShuKey, datas);
         }
         PlayerPrefs.Save();
     }
@@ -1648,11 +1648,11 @@ public class GameDatas
         bool tianJiaSuccessed = false;
         if (PlayerPrefs.HasKey(saveKeys.JiaoShouJiaoXueCiShuKey))
         {
-            List<string> chuanQis = new List<string>(PlayerPrefs.GetString(saveKeys.JiaoShouJiaoXueCiShuKey).Split(new string[] { GameDatas.splitChar }, StringSplitOptions.None));
-            for (int i = 0; i < chuanQis.Count; i += 2)
+            List<string> keShiCiShus = new List<string>(PlayerPrefs.GetString(saveKeys.JiaoShouJiaoXueCiShuKey).Split(new string[] { GameDatas.splitChar }, StringSplitOptions.None));
+            for (int i = 0; i < keShiCiShus.Count; i += 2)
             {
-                enKeShi ks2 = (enKeShi)Enum.Parse(typeof(enKeShi), chuanQis[i]);
-                int jiaoXueCiShu = int.Parse(chuanQis[i + 1]);
+                enKeShi ks2 = (enKeShi)Enum.Parse(typeof(enKeShi), keShiCiShus[i]);
+                int jiaoXueCiShu = int.Parse(keShiCiShus[i + 1]);
                 if (ks == ks2)
                 {
                     tianJiaSuccessed = true;
@@ -1690,11 +1690,11 @@ public class GameDatas
         {
             return 0;
         }
-        List<string> chuanQis = new List<string>(PlayerPrefs.GetString(saveKeys.JiaoShouJiaoXueCiShuKey).Split(new string[] { GameDatas.splitChar }, StringSplitOptions.None));
-        for (int i = 0; i < chuanQis.Count; i += 2)
+        List<string> keShiCiShus = new List<string>(PlayerPrefs.GetString(saveKeys.JiaoShouJiaoXueCiShuKey).Split(new string[] { GameDatas.splitChar }, StringSplitOptions.None));
+        for (int i = 0; i < keShiCiShus.Count; i += 2)
         {
-            enKeShi ks2 = (enKeShi)Enum.Parse(typeof(enKeShi), chuanQis[i]);
-            int jiaoXueCiShu = int.Parse(chuanQis[i + 1]);
+            enKeShi ks2 = (enKeShi)Enum.Parse(typeof(enKeShi), keShiCiShus[i]);
+            int jiaoXueCiShu = int.Parse(keShiCiShus[i + 1]);
             if (ks == ks2)
             {
                 return jiaoXueCiShu;

@@ -483,15 +483,15 @@ public class KeShi
 		// level.
 		if(keShiDengJi == enKeShiDengJi.GuoJiaJi)
 		{
-			int sJiKeShiNum = 0;
+			int shiJieJiKeShiNum = 0;
 			foreach(KeyValuePair<enKeShi,KeShi> kp in GameDatas.yiYuan.playerkeShis)
 			{
 				if(kp.Value.keShiDengJi == enKeShiDengJi.ShiJieJi)
 				{
-					sJiKeShiNum++;
+					shiJieJiKeShiNum++;
 				}
 			}
-			huaFei += sJiKeShiNum * 20000000;
+			huaFei += shiJieJiKeShiNum * 20000000;
 		}
 		return huaFei;
 	}
@@ -526,7 +526,7 @@ public class KeShi
 	//返回科室是否教学
 	public bool IsKeShiJiaoXue()
 	{
-		bool isKeshi = false;
+		bool isJiaoXue = false;
 		foreach(YiYuanZhuangTaiData yiYuanZhuangTai in GameDatas.yiYuan.yiYuanZhuangTaiList)
 		{
 			if(yiYuanZhuangTai.yiYuanZhuangTai != enYiYuanZhuangTai.AddGongZuoQiangDu)
@@ -534,14 +534,14 @@ public class KeShi
 			if(yiYuanZhuangTai.shiJianType != enShiJianType.JiaoXueRenWu)
 				continue;
 			
-			enKeShi kss = (enKeShi)Enum.Parse(typeof(enKeShi),yiYuanZhuangTai.canShuList[1]);
-			if(kss == eKeShi)
+			enKeShi ks = (enKeShi)Enum.Parse(typeof(enKeShi),yiYuanZhuangTai.canShuList[1]);
+			if(ks == eKeShi)
 			{
-				isKeshi = true;
+				isJiaoXue = true;
 				break;
 			}
 		}
-		return isKeshi;
+		return isJiaoXue;
 	}
 
 	public YiSheng GetMaxJiaoXueZhiChengYiSheng()
@@ -587,15 +587,15 @@ public class KeShi
 	/// </summary>
 	public YiSheng GetMaxXueLiYiSheng()
 	{
-		enXueLi maxxueLi = enXueLi.NULL;
+		enXueLi maxXueLi = enXueLi.NULL;
 		YiSheng yiSheng = null;
 		foreach(KeyValuePair<int, YiSheng> kp in GameDatas.yiYuan.playerYiShengs)
 		{
 			if(kp.Value.ekeShi != eKeShi)
 				continue;
-			if((byte)kp.Value.xueLi > (byte)maxxueLi)
+			if((byte)kp.Value.xueLi > (byte)maxXueLi)
 			{
-				maxxueLi = kp.Value.xueLi;
+				maxXueLi = kp.Value.xueLi;
 				yiSheng = kp.Value;
 			}
 		}
@@ -661,11 +661,11 @@ public class KeShi
 		int zuoZhenRenShu = GetZuoZhenRenShu ();
 		// Splits the summed natural-disaster workload across on-duty doctors; the first remainder
 		// doctors get one extra. Example: 10 over 3 gives 4, 3, 3.
-		int pingJunzhi = gongZuoQiangDu / zuoZhenRenShu;
+		int pingJunZhi = gongZuoQiangDu / zuoZhenRenShu;
 		int yu = gongZuoQiangDu % zuoZhenRenShu;
 		for(int i=0; i<zuoZhenRenShu;i++)
 		{
-			junFenGongZuoQiangDuList.Add (pingJunzhi);
+			junFenGongZuoQiangDuList.Add (pingJunZhi);
 			if(yu > 0)
 			{
 				junFenGongZuoQiangDuList[i]++;

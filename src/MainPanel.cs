@@ -45,7 +45,7 @@ public class MainPanel : MonoBehaviour
     {
         yiYuanNameText.text = GameDatas.yiYuan.yiYuanName;
         RefreshTop();
-        RefrshYiYuanShiJian();
+        RefreshYiYuanShiJian();
         RefreshJiaSuText();
     }
 
@@ -64,7 +64,7 @@ public class MainPanel : MonoBehaviour
         yiYuanZiJingText.text = CommonDefine.NumberToString(GameDatas.yiYuan.yiYuanZiJin) + "元";
     }
 
-    public void RefrshYiYuanShiJian()
+    public void RefreshYiYuanShiJian()
     {
         if (GameDatas.yiYuan == null) { return; }
         YiYuanShiJian yiYuanShiJian = GameDatas.yiYuan.GetYiYuanCunHuoShiJian();
@@ -120,35 +120,35 @@ public class MainPanel : MonoBehaviour
         {
             int index = 0;
             int xuHaoIndex = 1;
-            enYiYuanDengJi zongTongGuanYiYuanDengJi = (enYiYuanDengJi)((byte)GameDatas.yiYuan.yiYuanDengJi + 1);
-            YiYuanDengJiData zongTongGuanYiYuanDengJiData = GameDatas.yiYuanDengJiDatas[zongTongGuanYiYuanDengJi];
-            tiShiStr = "<color=#ca8f43>巡检（每年" + "12/20".Replace('/', '月') + "日）时达成以下条件，可将医院等级提升至【" + CommonDefine.GetEnumDescription(zongTongGuanYiYuanDengJi) + "】：</color>";
+            enYiYuanDengJi nextYiYuanDengJi = (enYiYuanDengJi)((byte)GameDatas.yiYuan.yiYuanDengJi + 1);
+            YiYuanDengJiData nextYiYuanDengJiData = GameDatas.yiYuanDengJiDatas[nextYiYuanDengJi];
+            tiShiStr = "<color=#ca8f43>巡检（每年" + "12/20".Replace('/', '月') + "日）时达成以下条件，可将医院等级提升至【" + CommonDefine.GetEnumDescription(nextYiYuanDengJi) + "】：</color>";
             if (canShengJiDic[index++]) { tiShiStr += "<color=#93f279>"; } else { tiShiStr += "<color=#aaaaaa>"; }
-            if (zongTongGuanYiYuanDengJiData.keShiDengJiShuLiang == Enum.GetValues(typeof(enKeShi)).Length - 1)
+            if (nextYiYuanDengJiData.keShiDengJiShuLiang == Enum.GetValues(typeof(enKeShi)).Length - 1)
             {
-                tiShiStr += "\r\n" + xuHaoIndex++ + "、各科室等级至少" + CommonDefine.GetEnumDescription(zongTongGuanYiYuanDengJiData.keShiDengJi);
+                tiShiStr += "\r\n" + xuHaoIndex++ + "、各科室等级至少" + CommonDefine.GetEnumDescription(nextYiYuanDengJiData.keShiDengJi);
             }
             else
             {
-                tiShiStr += "\r\n" + xuHaoIndex++ + "、至少拥有" + zongTongGuanYiYuanDengJiData.keShiDengJiShuLiang + "个" + CommonDefine.GetEnumDescription(zongTongGuanYiYuanDengJiData.keShiDengJi) + "科室";
+                tiShiStr += "\r\n" + xuHaoIndex++ + "、至少拥有" + nextYiYuanDengJiData.keShiDengJiShuLiang + "个" + CommonDefine.GetEnumDescription(nextYiYuanDengJiData.keShiDengJi) + "科室";
             }
             tiShiStr += "</color>";
 
             if (canShengJiDic[index++]) { tiShiStr += "<color=#93f279>"; } else { tiShiStr += "<color=#aaaaaa>"; }
-            tiShiStr += "\r\n" + xuHaoIndex++ + "、各科室科研等级至少" + zongTongGuanYiYuanDengJiData.keYanDengJi + "级";
+            tiShiStr += "\r\n" + xuHaoIndex++ + "、各科室科研等级至少" + nextYiYuanDengJiData.keYanDengJi + "级";
             tiShiStr += "</color>";
 
             if (canShengJiDic[index++]) { tiShiStr += "<color=#93f279>"; } else { tiShiStr += "<color=#aaaaaa>"; }
-            if ((byte)zongTongGuanYiYuanDengJiData.keShiMaxLingChuangZhiCheng < (byte)zongTongGuanYiYuanDengJiData.maxLingChuangZhiCheng)
+            if ((byte)nextYiYuanDengJiData.keShiMaxLinChuangZhiCheng < (byte)nextYiYuanDengJiData.maxLinChuangZhiCheng)
             {
-                tiShiStr += "\r\n" + xuHaoIndex++ + "、医院至少拥有1名【" + CommonDefine.GetEnumDescription(zongTongGuanYiYuanDengJiData.maxLingChuangZhiCheng) + "】及以上职位医生";
+                tiShiStr += "\r\n" + xuHaoIndex++ + "、医院至少拥有1名【" + CommonDefine.GetEnumDescription(nextYiYuanDengJiData.maxLinChuangZhiCheng) + "】及以上职位医生";
             }
             tiShiStr += "</color>";
 
-            if (zongTongGuanYiYuanDengJiData.keShiMaxLingChuangZhiCheng != enLinChuangZhiCheng.NULL)
+            if (nextYiYuanDengJiData.keShiMaxLinChuangZhiCheng != enLinChuangZhiCheng.NULL)
             {
                 if (canShengJiDic[index++]) { tiShiStr += "<color=#93f279>"; } else { tiShiStr += "<color=#aaaaaa>"; }
-                tiShiStr += "\r\n" + xuHaoIndex++ + "、各科室至少拥有1名【" + CommonDefine.GetEnumDescription(zongTongGuanYiYuanDengJiData.keShiMaxLingChuangZhiCheng) + "】及以上职位医生";
+                tiShiStr += "\r\n" + xuHaoIndex++ + "、各科室至少拥有1名【" + CommonDefine.GetEnumDescription(nextYiYuanDengJiData.keShiMaxLinChuangZhiCheng) + "】及以上职位医生";
                 tiShiStr += "</color>";
             }
 

@@ -39,11 +39,11 @@ public class MianShiPanel : BasePanel
 		RefreshPanel(GameDatas.GetCurrentMianShiYiShengList(), true);
 	}
 
-	public void RefreshPanel(List<YiSheng> mianShiYiShengIdList, bool isShowKongBai)
+	public void RefreshPanel(List<YiSheng> mianShiYiShengList, bool isShowKongBai)
 	{
 		// An empty list closes the panel unless the caller asked to show the blank list, which
 		// only the initial ShowPanel does.
-		if (!isShowKongBai&&mianShiYiShengIdList.Count == 0)
+		if (!isShowKongBai&&mianShiYiShengList.Count == 0)
 		{
 			OnBackButtonClick();
 			return;
@@ -57,7 +57,7 @@ public class MianShiPanel : BasePanel
 
 		// Sorts the caller's list in place: department ascending, then clinical title, teaching
 		// title and education, each descending.
-		mianShiYiShengIdList.Sort(delegate (YiSheng ys1, YiSheng ys2)
+		mianShiYiShengList.Sort(delegate (YiSheng ys1, YiSheng ys2)
 		{
 			if (ys1.ekeShi != ys2.ekeShi)
 			{
@@ -76,7 +76,7 @@ public class MianShiPanel : BasePanel
 		}
 		);
 
-		foreach(YiSheng item in mianShiYiShengIdList)
+		foreach(YiSheng item in mianShiYiShengList)
 		{
 			GameObject go = Instantiate(preMianShiRenYuanItem, gridLayoutGroup.transform);
 			PreMianShiRenYuanItem renyuanItem = go.GetComponent<PreMianShiRenYuanItem>();
@@ -113,12 +113,12 @@ public class MianShiPanel : BasePanel
 		xiangQingBk.SetActive(true);
 		// Saves the scroll offset, shows only the chosen candidate at the top, then keeps the
 		// offset so closing the detail view returns to the same place.
-		Vector2 temp = gridLayoutGroup.transform.localPosition;
+		Vector2 oldShowXiangQingPosition = gridLayoutGroup.transform.localPosition;
 		showXiangQingPosition = Vector2.zero;
-		List<YiSheng> temp2 = new List<YiSheng>();
-		temp2.Add(yiSheng);
-		RefreshPanel(temp2, false);
-		showXiangQingPosition = temp;
+		List<YiSheng> currentShowYiShengs = new List<YiSheng>();
+		currentShowYiShengs.Add(yiSheng);
+		RefreshPanel(currentShowYiShengs, false);
+		showXiangQingPosition = oldShowXiangQingPosition;
 
 		zhiYuLvText.text = string.Empty;
 		Dictionary<int, float> zhiYuLvDatas = GameDatas.jiBingZhiYuLvs[yiSheng.linChuangZhiCheng];

@@ -25,25 +25,25 @@ public class PreMianShiRenYuanItem : MonoBehaviour {
     public void SetYiShengData(YiSheng yiSheng) {
         this.yiSheng = yiSheng;
         this.renYuanNameText.text = yiSheng.renYuanName + "-" + yiSheng.renYuanAge + "岁";
-        string bestText = string.Empty;
+        string bestLinChuangText = string.Empty;
         YiSheng bestLinChuangYiSheng = GameDatas.yiYuan.playerkeShis[yiSheng.ekeShi].GetMaxLinChuangZhiChengYiSheng();
         if (bestLinChuangYiSheng != null && (int)bestLinChuangYiSheng.linChuangZhiCheng < (int)yiSheng.linChuangZhiCheng) {
-            bestText = "<color=#00ff00>(高)</color>";
+            bestLinChuangText = "<color=#00ff00>(高)</color>";
         }
-        this.leftValueText.text = yiSheng.linChuangZhiCheng.GetEnumDescription() + bestText;
-        string bestText2 = string.Empty;
+        this.leftValueText.text = yiSheng.linChuangZhiCheng.GetEnumDescription() + bestLinChuangText;
+        string bestJiaoXueText = string.Empty;
         YiSheng bestJiaoXueYiSheng = GameDatas.yiYuan.playerkeShis[yiSheng.ekeShi].GetMaxJiaoXueZhiChengYiSheng();
         if (bestJiaoXueYiSheng != null && (int)bestJiaoXueYiSheng.jiaoXueZhiCheng < (int)yiSheng.jiaoXueZhiCheng) {
-            bestText2 = "<color=#00ff00>(高)</color>";
+            bestJiaoXueText = "<color=#00ff00>(高)</color>";
         }
-        this.leftValueText.text += "\r\n" + yiSheng.jiaoXueZhiCheng.GetEnumDescription() + bestText2;
+        this.leftValueText.text += "\r\n" + yiSheng.jiaoXueZhiCheng.GetEnumDescription() + bestJiaoXueText;
         this.leftValueText.text += "\r\n" + yiSheng.GetYiShengXinZi().NumberToString() + "元/月";
-        string bestText3 = string.Empty;
+        string bestXueLiText = string.Empty;
         YiSheng bestXueLiYiSheng = GameDatas.yiYuan.playerkeShis[yiSheng.ekeShi].GetMaxXueLiYiSheng();
         if (bestXueLiYiSheng != null && (int)bestXueLiYiSheng.xueLi < (int)yiSheng.xueLi) {
-            bestText3 = "<color=#00ff00>(高)</color>";
+            bestXueLiText = "<color=#00ff00>(高)</color>";
         }
-        this.rightValueText.text = yiSheng.xueLi.GetEnumDescription() + bestText3;
+        this.rightValueText.text = yiSheng.xueLi.GetEnumDescription() + bestXueLiText;
         this.rightValueText.text += "\r\n" + yiSheng.ekeShi.GetEnumDescription();
     }
 

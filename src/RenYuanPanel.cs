@@ -134,12 +134,12 @@ public class RenYuanPanel : BasePanel
 		xiangQingBk.SetActive(true);
 		// Saves the scroll offset, shows only the selected doctor, then restores it for when the
 		// detail view closes.
-		Vector2 temp = gridLayoutGroup.transform.localPosition;
+		Vector2 oldShowXiangQingPosition = gridLayoutGroup.transform.localPosition;
 		showXiangQingPosition = Vector2.zero;
-		Dictionary<int,YiSheng> temp2 = new Dictionary<int, YiSheng>();
-		temp2.Add(selectRenYuanItem.yiSheng.ysId, selectRenYuanItem.yiSheng);
-		RefreshPanel(temp2);
-		showXiangQingPosition = temp;
+		Dictionary<int,YiSheng> currentShowYiShengs = new Dictionary<int, YiSheng>();
+		currentShowYiShengs.Add(selectRenYuanItem.yiSheng.ysId, selectRenYuanItem.yiSheng);
+		RefreshPanel(currentShowYiShengs);
+		showXiangQingPosition = oldShowXiangQingPosition;
 
 		bingRenShuLiangText.text = string.Empty;
 		zhiYuLvText.text = string.Empty;

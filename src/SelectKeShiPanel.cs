@@ -30,9 +30,9 @@ public class SelectKeShiPanel : BasePanel
 		{
 			// Button i maps to department i + 1, so every such department must exist in
 			// playerkeShis or the lookup throws.
-			enKeShi tempKeshi = (enKeShi)(i + 1);
-			KeShi keShi = GameDatas.yiYuan.playerkeShis[tempKeshi];
-			keShiButtonTextList[i].text = "<color=#dcd7bb>" + CommonDefine.GetEnumDescription(tempKeshi);
+			enKeShi eKeShi = (enKeShi)(i + 1);
+			KeShi keShi = GameDatas.yiYuan.playerkeShis[eKeShi];
+			keShiButtonTextList[i].text = "<color=#dcd7bb>" + CommonDefine.GetEnumDescription(eKeShi);
 			if(panelType == enSelectKeShiPanelType.LieTouZhaoPin)
 			{
 				// Headhunting labels show on-duty headcount; teaching labels show research level

@@ -58,8 +58,8 @@ public class TongJiPanel : BasePanel {
         // large counts do not overflow int.
         foreach (KeyValuePair<enTongJiType, Dictionary<int, int>> keyValue in tongJiData) {
             tongJiSums.Add(keyValue.Key, 0);
-            foreach (KeyValuePair<int, int> gongZiFeiYongKeyValue in keyValue.Value) {
-                tongJiSums[keyValue.Key] += gongZiFeiYongKeyValue.Value;
+            foreach (KeyValuePair<int, int> tongJiKeyValue in keyValue.Value) {
+                tongJiSums[keyValue.Key] += tongJiKeyValue.Value;
             }
             Text tongJiText = this.tongJiTypeTexts[keyValue.Key];
             for (int i = 1; i <= 10; i++) {

@@ -129,10 +129,10 @@ public class YiYuan
 		shengJiCheck.Add(0, keShiShuLiang >= dengJiData.keShiDengJiShuLiang);
 		shengJiCheck.Add(1, isKeYan);
 
-		bool isYiYuanZhiCheng = dengJiData.maxLingChuangZhiCheng == enLinChuangZhiCheng.NULL;
+		bool isYiYuanZhiCheng = dengJiData.maxLinChuangZhiCheng == enLinChuangZhiCheng.NULL;
 		foreach(KeyValuePair<int, YiSheng> kp in playerYiShengs)
 		{
-			if((byte)kp.Value.linChuangZhiCheng >= (byte)dengJiData.maxLingChuangZhiCheng)
+			if((byte)kp.Value.linChuangZhiCheng >= (byte)dengJiData.maxLinChuangZhiCheng)
 			{
 				isYiYuanZhiCheng = true;
 				break;
@@ -140,13 +140,13 @@ public class YiYuan
 		}
 		shengJiCheck.Add(2, isYiYuanZhiCheng);
 
-		if(dengJiData.keShiMaxLingChuangZhiCheng != enLinChuangZhiCheng.NULL)
+		if(dengJiData.keShiMaxLinChuangZhiCheng != enLinChuangZhiCheng.NULL)
 		{
 			bool isKeShiZhiCheng = true;
 			foreach(KeyValuePair<enKeShi, KeShi> kp in playerkeShis)
 			{
 				YiSheng yiSheng = kp.Value.GetMaxLinChuangZhiChengYiSheng();
-				if(yiSheng == null || (byte)yiSheng.linChuangZhiCheng < (byte)dengJiData.keShiMaxLingChuangZhiCheng)
+				if(yiSheng == null || (byte)yiSheng.linChuangZhiCheng < (byte)dengJiData.keShiMaxLinChuangZhiCheng)
 				{
 					isKeShiZhiCheng = false;
 					break;

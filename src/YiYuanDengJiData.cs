@@ -6,15 +6,15 @@ public class YiYuanDengJiData
     public enKeShiDengJi keShiDengJi;
     public int keYanDengJi;
     public int keShiDengJiShuLiang;
-    public enLinChuangZhiCheng maxLingChuangZhiCheng;
-    public enLinChuangZhiCheng keShiMaxLingChuangZhiCheng;
+    public enLinChuangZhiCheng maxLinChuangZhiCheng;
+    public enLinChuangZhiCheng keShiMaxLinChuangZhiCheng;
 
-    public YiYuanDengJiData(enKeShiDengJi keShiDengJi, int keYanDengJi, int keShiDengJiShuLiang, enLinChuangZhiCheng maxLingChuangZhiCheng, enLinChuangZhiCheng keShiMaxLingChuangZhiCheng)
+    public YiYuanDengJiData(enKeShiDengJi keShiDengJi, int keYanDengJi, int keShiDengJiShuLiang, enLinChuangZhiCheng maxLinChuangZhiCheng, enLinChuangZhiCheng keShiMaxLinChuangZhiCheng)
     {
         this.keShiDengJi = keShiDengJi;
         this.keYanDengJi = keYanDengJi;
         this.keShiDengJiShuLiang = keShiDengJiShuLiang;
-        this.maxLingChuangZhiCheng = maxLingChuangZhiCheng;
-        this.keShiMaxLingChuangZhiCheng = keShiMaxLingChuangZhiCheng;
+        this.maxLinChuangZhiCheng = maxLinChuangZhiCheng;
+        this.keShiMaxLinChuangZhiCheng = keShiMaxLinChuangZhiCheng;
     }
 }

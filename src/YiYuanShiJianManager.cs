@@ -32,7 +32,7 @@ public class YiYuanShiJianManager : MonoBehaviour {
 		while(true)
 		{
 			if (GameDatas.yiYuan.isPoChan) {
-				GameManager.gameManagerInsta.mainPanel.RefrshYiYuanShiJian ();
+				GameManager.gameManagerInsta.mainPanel.RefreshYiYuanShiJian ();
 				// The handle is cleared here because the coroutine ends itself, so a later
 				// StopShiJianIe has nothing to stop.
 				shiJianCoroutine = null;
@@ -62,7 +62,7 @@ public class YiYuanShiJianManager : MonoBehaviour {
 			// every tick.
 			if (!isZanTingShiJian) {
 				GameDatas.yiYuan.AddYiYuanDay ();
-				GameManager.gameManagerInsta.mainPanel.RefrshYiYuanShiJian ();
+				GameManager.gameManagerInsta.mainPanel.RefreshYiYuanShiJian ();
 				DoNewDay ();
 			}
 		}
@@ -94,8 +94,8 @@ public class YiYuanShiJianManager : MonoBehaviour {
 	public void DoNewDay(){
 		// Events are chosen by date string; "month/day" has no zero padding, so the 1 January case
 		// reads "1/10" and not "01/10".
-		YiYuanShiJian yuanYuanNow = GameDatas.yiYuan.GetYiYuanCunHuoShiJian ();
-		string currentDayString = yuanYuanNow.month + "/" + yuanYuanNow.day;
+		YiYuanShiJian yiYuanNow = GameDatas.yiYuan.GetYiYuanCunHuoShiJian ();
+		string currentDayString = yiYuanNow.month + "/" + yiYuanNow.day;
 		// Admissions, recruiting and tips run every day, before any dated event, so the day's
 		// income is already booked when payroll is taken on day 1.
 		CheckBingRenChuRuYuan ();
@@ -103,7 +103,7 @@ public class YiYuanShiJianManager : MonoBehaviour {
 		DoPromptTextCheck ();
 		// Day 1 is checked first, so payroll wins over every other dated event that falls on a
 		// first of the month.
-		if (yuanYuanNow.day == 1) {
+		if (yiYuanNow.day == 1) {
 			GameDatas.yiYuan.daiChuLiShiJian = enDaiChuLiShiJian.ZhiFuGongZi;
 			GameDatas.SaveYiYuanData ();
 			ShowZhiFuGongZi ();
@@ -117,7 +117,7 @@ public class YiYuanShiJianManager : MonoBehaviour {
 			DoZhiChengKaoShi ();
 		} else if (currentDayString == "6/20") {
 			DoZhiChengKaoShiJieGuo ();
-		} else if (yuanYuanNow.day == 15) {
+		} else if (yiYuanNow.day == 15) {
 			DoSanJiTeDengCheck ();
 			if (!isJiaSu) {
 				GameManager.gameManagerInsta.tongJiPanel.ShowPanel (GameDatas.tongJi.tongJi_Month);
@@ -175,11 +175,11 @@ public class YiYuanShiJianManager : MonoBehaviour {
 			// Only one of these checks fires per day. Each later check runs only if the earlier
 			// ones showed nothing, so random events wait while research, interviews or training
 			// results are pending.
-			bool number = false;
-			number = DoKeYanOverCheck ();
-			if (!number) number = DoMianShiCheck ();
-			if (!number) number = DoPeiYangOverCheck ();
-			if (!number) number = RandomShiJian ();
+			bool isShow = false;
+			isShow = DoKeYanOverCheck ();
+			if (!isShow) isShow = DoMianShiCheck ();
+			if (!isShow) isShow = DoPeiYangOverCheck ();
+			if (!isShow) isShow = RandomShiJian ();
 		}		
 	}
 
@@ -187,12 +187,12 @@ public class YiYuanShiJianManager : MonoBehaviour {
 	/// 显示支付工资
 	/// </summary>
 	private void ShowZhiFuGongZi(){
-		long Fee = GameDatas.yiYuan.GetAllWeiHuFeiYong ();
+		long weiHuFeiYong = GameDatas.yiYuan.GetAllWeiHuFeiYong ();
 		if (isJiaSu) {
 			// At speed-up, payroll is paid with no panel, as if the pay button had been pressed.
 			DoGongZiZhiFuSelect (null,true);
 		} else {
-			GameManager.gameManagerInsta.selectPanel.ShowPanel ("支  付", "院长大人，今天是财务结算日，其中:\r\n医护人员工资: <color=#ca8f43>" + CommonDefine.NumberToString(GameDatas.yiYuan.GetGongZiZhiFuJinE()) + "元</color>\r\n医院维护费用: <color=#ca8f43>" + CommonDefine.NumberToString(Fee) + "元</color>\r\n共计:<color=#ca8f43> " + CommonDefine.NumberToString(GameDatas.yiYuan.GetGongZiZhiFuJinE() + Fee) + "元</color>", DoGongZiZhiFuSelect);
+			GameManager.gameManagerInsta.selectPanel.ShowPanel ("支  付", "院长大人，今天是财务结算日，其中:\r\n医护人员工资: <color=#ca8f43>" + CommonDefine.NumberToString(GameDatas.yiYuan.GetGongZiZhiFuJinE()) + "元</color>\r\n医院维护费用: <color=#ca8f43>" + CommonDefine.NumberToString(weiHuFeiYong) + "元</color>\r\n共计:<color=#ca8f43> " + CommonDefine.NumberToString(GameDatas.yiYuan.GetGongZiZhiFuJinE() + weiHuFeiYong) + "元</color>", DoGongZiZhiFuSelect);
 		}
 	}
 
@@ -227,7 +227,7 @@ public class YiYuanShiJianManager : MonoBehaviour {
 			} else {
 				GameDatas.yiYuan.isPoChan = true;
 				GameDatas.SaveYiYuanData ();
-				GameManager.gameManagerInsta.mainPanel.RefrshYiYuanShiJian ();
+				GameManager.gameManagerInsta.mainPanel.RefreshYiYuanShiJian ();
 				GameManager.gameManagerInsta.selectPanel.ShowPanel ("好  吧", "院长大人，我们已经无法支付医护人员的工资和医院的维护费用了，只能选择<color=#ff0000>破产</color>了！\r\n我们邀请您加入<color=#ca8f43>官方交流QQ群：" + CommonDefine.qq + "</color>与其他玩家分享游戏攻略！",null);
 			}
 		}
@@ -248,22 +248,22 @@ public class YiYuanShiJianManager : MonoBehaviour {
 	/// <param name="obj">Object.</param>
 	/// <param name="isRightButtonClick">If set to <c>true</c> is right button click.</param>
 	public void DoPoChanSelect(object obj,bool isRightButtonClick){
-		YiSheng zhuRenYiShen = null;
+		YiSheng zhuRenYiSheng = null;
 		if (isRightButtonClick) {
 			// The doctor taken is the first ZhuRenYiShi met in the dictionary's enumeration order.
 			foreach (var yiShengItem in GameDatas.yiYuan.playerYiShengs) {
 				if (yiShengItem.Value.linChuangZhiCheng == enLinChuangZhiCheng.ZhuRenYiShi) {
-					zhuRenYiShen = yiShengItem.Value;
+					zhuRenYiSheng = yiShengItem.Value;
 					break;
 				}
 			}
 			// Accepting the offer still ends in bankruptcy when no ZhuRenYiShi exists.
-			if (zhuRenYiShen == null) {
+			if (zhuRenYiSheng == null) {
 				GameDatas.yiYuan.isPoChan = true;
 				GameManager.gameManagerInsta.selectPanel.ShowPanel ("好  吧", "无" + CommonDefine.GetEnumDescription(enLinChuangZhiCheng.ZhuRenYiShi) + "可用，" + GameDatas.yiYuan.yiYuanName + "医院正式宣布<color=#ff0000>破产</color>！\r\n我们邀请您加入<color=#ca8f43>官方交流QQ群：" + CommonDefine.qq + "</color>与其他玩家分享游戏攻略！", null);
 			} else {
-				GameManager.gameManagerInsta.selectPanel.ShowPanel ("确  定", CommonDefine.GetEnumDescription(zhuRenYiShen.ekeShi) + "的" + zhuRenYiShen.renYuanName + "医生被该医院挖走，该医院院长也如期对本院给予了资助，本院得以保存！",null);
-				GameDatas.RemovePlayerYiSheng (zhuRenYiShen);
+				GameManager.gameManagerInsta.selectPanel.ShowPanel ("确  定", CommonDefine.GetEnumDescription(zhuRenYiSheng.ekeShi) + "的" + zhuRenYiSheng.renYuanName + "医生被该医院挖走，该医院院长也如期对本院给予了资助，本院得以保存！",null);
+				GameDatas.RemovePlayerYiSheng (zhuRenYiSheng);
 			}
 		} else {
 			GameDatas.yiYuan.isPoChan = true;
@@ -273,7 +273,7 @@ public class YiYuanShiJianManager : MonoBehaviour {
 		// stops at its next bankruptcy check.
 		if (GameDatas.yiYuan.isPoChan) {
 			GameDatas.SaveYiYuanData ();
-			GameManager.gameManagerInsta.mainPanel.RefrshYiYuanShiJian ();
+			GameManager.gameManagerInsta.mainPanel.RefreshYiYuanShiJian ();
 		}
 		GameDatas.yiYuan.daiChuLiShiJian = enDaiChuLiShiJian.NULL;
 		GameDatas.SaveYiYuanData ();
@@ -350,8 +350,8 @@ public class YiYuanShiJianManager : MonoBehaviour {
 			yiShengItem.Value.InitGongZuoQiangDu ();
 		}
 		long shouYiSum = 0;
-		foreach (KeyValuePair<enKeShi,KeShi> keshiWithdicItem in GameDatas.yiYuan.playerkeShis) {
-			shouYiSum += keshiWithdicItem.Value.DoJieZhenBingRen ();
+		foreach (KeyValuePair<enKeShi,KeShi> keShiItem in GameDatas.yiYuan.playerkeShis) {
+			shouYiSum += keShiItem.Value.DoJieZhenBingRen ();
 		}
 		// Only positive totals are booked, so a day with no income makes no fund call.
 		if (shouYiSum > 0) {
@@ -606,20 +606,20 @@ public class YiYuanShiJianManager : MonoBehaviour {
 		if ((GameDatas.yiYuan.yiYuanDateTimeNow - GameDatas.GetNextShiJianDateTime (enShiJianType.YiLiaoShiGu)).TotalDays >= 0) {
 			// The highest intensity-to-capacity ratio among all doctors is taken. With no doctors
 			// it stays at float.MinValue, and no accident can happen.
-			float zhuanKePinLv = float.MinValue;
+			float maxGongZuoQiangDuPinLv = float.MinValue;
 			foreach (KeyValuePair<int,YiSheng> yiShengItem in GameDatas.yiYuan.playerYiShengs) {
 				float gongZuoQiangDuPinLv = (float)yiShengItem.Value.gongZuoQiangDu / yiShengItem.Value.GetManGongZuoQiangDu ();
-				if (gongZuoQiangDuPinLv > zhuanKePinLv) {
-					zhuanKePinLv = gongZuoQiangDuPinLv;
+				if (gongZuoQiangDuPinLv > maxGongZuoQiangDuPinLv) {
+					maxGongZuoQiangDuPinLv = gongZuoQiangDuPinLv;
 				}
 			}
-			if (zhuanKePinLv > 1) {
+			if (maxGongZuoQiangDuPinLv > 1) {
 				float hitRand = 0;
 				// The daily accident chance is 1% up to 110% load, 5% up to 130%, and 10% above
 				// that.
-				if (zhuanKePinLv <= 1.1f) {
+				if (maxGongZuoQiangDuPinLv <= 1.1f) {
 					hitRand = 0.01f;
-				} else if (zhuanKePinLv <= 1.3f) {
+				} else if (maxGongZuoQiangDuPinLv <= 1.3f) {
 					hitRand = 0.05f;
 				} else {
 					hitRand = 0.1f;
@@ -849,26 +849,26 @@ public class YiYuanShiJianManager : MonoBehaviour {
 	public void DoZhuanJiaHuiZhen(object obj,bool isRightButtonClick){
 		if (!isRightButtonClick)
 			return;
-		List<string> zhuRenYiShiShuLiang = GetZhuRenYiShiShuLiang ();
-		if (zhuRenYiShiShuLiang.Count == 0) {
+		List<string> zhuRenYiShiIds = GetZhuRenYiShiIds ();
+		if (zhuRenYiShiIds.Count == 0) {
 			GameManager.gameManagerInsta.selectPanel.ShowPanel ("确  定", "本院" + CommonDefine.GetEnumDescription (enLinChuangZhiCheng.ZhuRenYiShi) + "数量不足，无法进行专家联合会诊！");
 		} else {
 			List<string> canShu = new List<string> ();
 			// Index 0 is the intensity, 3. The ZhuRenYiShi ids follow and are read back when the
 			// state expires.
 			canShu.Add (3.ToString ());
-			canShu.AddRange (zhuRenYiShiShuLiang); 
+			canShu.AddRange (zhuRenYiShiIds); 
 			YiYuanZhuangTaiData zhuangTai = new YiYuanZhuangTaiData (enYiYuanZhuangTai.AddGongZuoQiangDu, enShiJianType.ZhuanJiaHuiZhen, GameDatas.yiYuan.yiYuanDateTimeNow, canShu);
 			GameDatas.yiYuan.yiYuanZhuangTaiList.Add (zhuangTai);
 			GameDatas.SaveYiYuanZhuangTaiData ();
-			GameManager.gameManagerInsta.selectPanel.ShowPanel ("确  定", "成功派遣<color=#ca8f43>" + zhuRenYiShiShuLiang.Count + "名</color>" + CommonDefine.GetEnumDescription(enLinChuangZhiCheng.ZhuRenYiShi) + "参与本次专家联合会诊！");
+			GameManager.gameManagerInsta.selectPanel.ShowPanel ("确  定", "成功派遣<color=#ca8f43>" + zhuRenYiShiIds.Count + "名</color>" + CommonDefine.GetEnumDescription(enLinChuangZhiCheng.ZhuRenYiShi) + "参与本次专家联合会诊！");
 		}
 	}
 
 	/// <summary>
 	/// 获得主任医师ID列表
 	/// </summary>
-	private List<string> GetZhuRenYiShiShuLiang(){
+	private List<string> GetZhuRenYiShiIds(){
 		List<string> result = new List<string> ();
 		foreach (KeyValuePair<int,YiSheng> yiShengItem in GameDatas.yiYuan.playerYiShengs) {
 			if (yiShengItem.Value.linChuangZhiCheng == enLinChuangZhiCheng.ZhuRenYiShi) {
@@ -905,7 +905,7 @@ public class YiYuanShiJianManager : MonoBehaviour {
 		string tuichuString = string.Empty;
 		// Retirees are collected first and removed afterwards, so the doctor dictionary is not
 		// changed while it is being enumerated.
-		List<YiSheng> tuichuDic = new List<YiSheng> ();
+		List<YiSheng> tuiXiuYiShengs = new List<YiSheng> ();
 		foreach (var item in GameDatas.yiYuan.playerYiShengs) {
 			if (item.Value.GetAge () < 60)
 				continue;
@@ -928,13 +928,13 @@ public class YiYuanShiJianManager : MonoBehaviour {
 				tuiXiuPinLv = 1;
 			}
 			if (CommonDefine.RandomHit(tuiXiuPinLv)) {
-				tuichuDic.Add (item.Value);
+				tuiXiuYiShengs.Add (item.Value);
 				if (tuichuString != string.Empty)
 					tuichuString += "\r\n\r\n";
 				tuichuString += CommonDefine.GetEnumDescription(item.Value.ekeShi) + "的" + CommonDefine.GetEnumDescription(item.Value.linChuangZhiCheng) + item.Value.renYuanName + "医生在本院工作了" + item.Value.GetGongZuoNianXian () + "年，鉴于身体原因正式向医院提交退休申请！";
 			}
 		}
-		foreach (var item in tuichuDic) {
+		foreach (var item in tuiXiuYiShengs) {
 			GameDatas.RemovePlayerYiSheng (item);
 		}
 		if (tuichuString == string.Empty) {
