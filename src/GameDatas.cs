@@ -223,8 +223,8 @@ public class GameDatas
             // ZhiYuLv holds 10 rows per clinical title, title values starting at 1. For example,
             // row 23 is title 3, disease level 4, and the stored value is the file percentage
             // divided by 100.
-            enLinChuangZhiCheng level = (enLinChuangZhiCheng)(byte)(i / 10 + 1);
-            int id = i % 10 + 1;
+            enLinChuangZhiCheng level = (enLinChuangZhiCheng)(byte)(i / maxJiBingDengJi + 1);
+            int id = i % maxJiBingDengJi + 1;
             float gaiLv = float.Parse(list_jiBingZhiYuLvs[i][0]) / 100f;
             if (jiBingZhiYuLvs.ContainsKey(level))
             {
@@ -248,8 +248,8 @@ public class GameDatas
         {
             // Teaching titles start at 0 (none), unlike clinical titles, so row 0 is the "none"
             // title with research level 1.
-            enJiaoXueZhiCheng level = (enJiaoXueZhiCheng)(byte)(i / 10);
-            int keYanDengJi = i % 10 + 1;
+            enJiaoXueZhiCheng level = (enJiaoXueZhiCheng)(byte)(i / maxKeYanDengJi);
+            int keYanDengJi = i % maxKeYanDengJi + 1;
             float gaiLv = float.Parse(list_KeYanChengGongLv[i][0]) / 100f;
             if (keYanChengGongLvs.ContainsKey(level))
             {
@@ -285,7 +285,7 @@ public class GameDatas
         {
             // JiBingDengJiDatas holds 10 probabilities per hospital rank: rows 0 to 9 are rank 1,
             // and the list index is disease level minus 1.
-            enYiYuanDengJi yiYuanDengJi = (enYiYuanDengJi)(byte)(i / 10 + 1);
+            enYiYuanDengJi yiYuanDengJi = (enYiYuanDengJi)(byte)(i / maxJiBingDengJi + 1);
             double rate = double.Parse(list_jiBingDengJiRates[i][0]) / 100f;
             if (jiBingDengJiRates.ContainsKey(yiYuanDengJi))
             {
@@ -387,9 +387,9 @@ public class GameDatas
         // These hints are built from constants and event data, so they must come after the
         // table-driven lines and after RandomShiJianDatas exists.
         promptTextList.Add($"每年{ZhiChengKaoShiBaoMingRi.Replace("/", "月")}日为职称考试报名日，满足职务年限要求的医生皆可参加");
-        promptTextList.Add($"{CommonDefine.GetEnumDescription(enYiYuanDengJi.YiJiYiDeng)}后可以研发科室策略，研发成功后可提升医生接诊效率");
+        promptTextList.Add($"{CommonDefine.GetEnumDescription(keShiCeLueStartYiYuanDengJi)}后可以研发科室策略，研发成功后可提升医生接诊效率");
         promptTextList.Add($"{CommonDefine.GetEnumDescription(RandomShiJianDatas[enShiJianType.JiaoXueRenWu].startYiYuanDengJi)}后可以接受教学任务，教学任务可提升医生的教学职称");
-        promptTextList.Add($"{CommonDefine.GetEnumDescription(enYiYuanDengJi.YiJiJiaDeng)}后可对医生进行专项培养，培养可提升医生通过临床职称考试的概率或对疾病的治愈率");
+        promptTextList.Add($"{CommonDefine.GetEnumDescription(peiYangStartYiYuanDengJi)}后可对医生进行专项培养，培养可提升医生通过临床职称考试的概率或对疾病的治愈率");
         promptTextList.Add($"{CommonDefine.GetEnumDescription(RandomShiJianDatas[enShiJianType.ZiRanZaiHai].startYiYuanDengJi)}后参与本市自然灾害的救援工作");
         promptTextList.Add($"{CommonDefine.GetEnumDescription(RandomShiJianDatas[enShiJianType.ZhuanJiaHuiZhen].startYiYuanDengJi)}后可派遣专家会诊，通过专家会诊可获取大量收益");
     }
@@ -1391,7 +1391,7 @@ public class GameDatas
                         {
                             // The skip chance rises with the hospital's rank: 0, 1/3 and 2/3 for
                             // ErJiBingDeng, ErJiYiDeng and ErJiJiaDeng.
-                            float rate = ((int)(byte)(GameDatas.yiYuan.yiYuanDengJi) - 4) / (float)3;
+                            float rate = ((int)(byte)(GameDatas.yiYuan.yiYuanDengJi) - (int)enYiYuanDengJi.ErJiBingDeng) / (float)3;
                             if (CommonDefine.RandomHit(rate))
                             {
                                 continue;

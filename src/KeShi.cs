@@ -167,7 +167,7 @@ public class KeShi
 			return (byte)ys2.linChuangZhiCheng - (byte)ys1.linChuangZhiCheng;
 		});
 		
-		for(int i = 4; i>= 1; i--)
+		for(int i = (int)enLinChuangZhiCheng.ZhuRenYiShi; i>= 1; i--)
 		{
 			enLinChuangZhiCheng linChuangZhiCheng = (enLinChuangZhiCheng)((byte)i);
 			if(!zuoZhenChuZhiYiShengs.ContainsKey(linChuangZhiCheng))
@@ -221,11 +221,11 @@ public class KeShi
 		
 		// Second pass over disease ids 10 down to 1: patients not taken by their priority title go
 		// to any title that still has a doctor below full workload.
-		for(int i = 10 ;i >= 1;i--)
+		for(int i = GameDatas.maxJiBingDengJi ;i >= 1;i--)
 		{
 			if(!bingRenDatas.ContainsKey(i))
 				continue;
-			for(int j = 4; j>= 1; j--)
+			for(int j = (int)enLinChuangZhiCheng.ZhuRenYiShi; j>= 1; j--)
 			{
 				enLinChuangZhiCheng linChuangZhiCheng = (enLinChuangZhiCheng)((byte)j);
 				if(!zuoZhenChuZhiYiShengs.ContainsKey(linChuangZhiCheng))
@@ -359,12 +359,12 @@ public class KeShi
 	public Dictionary<int,float> GetZhiYuLvJiaChengs()
 	{
 		Dictionary<int, float>  jiaChengZhiYuDatas = new Dictionary<int, float> ();
-		for(int i = 1; i <= 10; i++)
+		for(int i = 1; i <= GameDatas.maxJiBingDengJi; i++)
 		{
 			// Disease levels up to the research level get a flat 0.3 bonus; the map always holds
 			// keys 1 to 10.
 			if(i <= keYanDengJi)
-				jiaChengZhiYuDatas.Add (i, 0.3f);
+				jiaChengZhiYuDatas.Add (i, GameDatas.keShiKeYanZhiYuLvJiaCheng);
 			else
 				jiaChengZhiYuDatas.Add (i, 0.0f);
 		}
@@ -441,7 +441,7 @@ public class KeShi
 	public double GetKeYanChengGongLv ()
 	{		
 		// Level 10 is the cap, and the table is indexed by keYanDengJi + 1.
-		if(keYanDengJi == 10)
+		if(keYanDengJi == GameDatas.maxKeYanDengJi)
 			return 0;
 		YiSheng zuiJiaoXueYiSheng = GetMaxJiaoXueZhiChengYiSheng();
 		if(zuiJiaoXueYiSheng == null)
@@ -449,7 +449,7 @@ public class KeShi
 		double gaiLv = GameDatas.keYanChengGongLvs[zuiJiaoXueYiSheng.jiaoXueZhiCheng][keYanDengJi + 1];
 		// Each finished teaching task by a professor in this department adds 30% of the base
 		// chance; the result is capped at 1 and rounded to 2 decimals.
-		gaiLv += (gaiLv * 0.3f * GameDatas.GetJiaoShouJiaoXueCiShu(eKeShi));
+		gaiLv += (gaiLv * GameDatas.JiaoShouJiaoXueAddKeYanChengGongLv * GameDatas.GetJiaoShouJiaoXueCiShu(eKeShi));
 		if(gaiLv > 1)
 			gaiLv = 1;
 		gaiLv = Math.Round(gaiLv, 2);
@@ -624,7 +624,7 @@ public class KeShi
 			double gaiLv = GameDatas.jiaoXueZhiChengShengJiGaiLvs[GameDatas.yiYuan.yiYuanDengJi][jiaoXueYiSheng.jiaoXueZhiCheng];
 			
 			//失败则成功概率提高
-			gaiLv *= Math.Pow(1.5, GameDatas.GetKeShiJiaoXueShiBaiCiShu(eKeShi));
+			gaiLv *= Math.Pow(1 + GameDatas.JiaoXueShiBaiAddGaiLv, GameDatas.GetKeShiJiaoXueShiBaiCiShu(eKeShi));
 
 			Debug.Log ("教学升级概率gaiLv=" +gaiLv);
 			if(gaiLv > 1)

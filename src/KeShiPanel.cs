@@ -124,7 +124,7 @@ public class KeShiPanel : BasePanel
         GameManager.gameManagerInsta.soundManager.PlayButtonAudio();
         if (selectKeShiItem.keShi.keYanStartDateTime == DateTime.MinValue)
         {
-            if (selectKeShiItem.keShi.keYanDengJi == 10)
+            if (selectKeShiItem.keShi.keYanDengJi == GameDatas.maxKeYanDengJi)
             {
                 GameManager.gameManagerInsta.selectPanel.ShowPanel("确  定", "已达到最大科研等级，无法再进行科研！");
             }
@@ -206,9 +206,9 @@ public class KeShiPanel : BasePanel
     {
         GameManager.gameManagerInsta.soundManager.PlayButtonAudio();
         if (selectKeShiItem.keShi.isCeLue == true) { return; }
-        if ((byte)GameDatas.yiYuan.yiYuanDengJi < (byte)enYiYuanDengJi.YiJiYiDeng)
+        if (GameDatas.yiYuan.yiYuanDengJi < GameDatas.keShiCeLueStartYiYuanDengJi)
         {
-            GameManager.gameManagerInsta.selectPanel.ShowPanel("确  定", "<color=#ca8f43>" + CommonDefine.GetEnumDescription(enYiYuanDengJi.YiJiYiDeng) + "</color>后才可研发科室策略！");
+            GameManager.gameManagerInsta.selectPanel.ShowPanel("确  定", "<color=#ca8f43>" + CommonDefine.GetEnumDescription(GameDatas.keShiCeLueStartYiYuanDengJi) + "</color>后才可研发科室策略！");
             return;
         }
         GameManager.gameManagerInsta.selectPanel.ShowPanel("取  消", "研  发", "研发科室接诊策略需花费<color=#ca8f43>" + CommonDefine.NumberToString(GameDatas.GetYanFaCeLueHuaFei()) + "元</color>人民币，研发后科室将根据医生的临床职称合理安排不同级别疾病的病人，是否立即研发？", OnJiHuoCeLueSelect, null);

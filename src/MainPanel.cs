@@ -122,7 +122,7 @@ public class MainPanel : MonoBehaviour
             int xuHaoIndex = 1;
             enYiYuanDengJi nextYiYuanDengJi = (enYiYuanDengJi)((byte)GameDatas.yiYuan.yiYuanDengJi + 1);
             YiYuanDengJiData nextYiYuanDengJiData = GameDatas.yiYuanDengJiDatas[nextYiYuanDengJi];
-            tiShiStr = "<color=#ca8f43>巡检（每年" + "12/20".Replace('/', '月') + "日）时达成以下条件，可将医院等级提升至【" + CommonDefine.GetEnumDescription(nextYiYuanDengJi) + "】：</color>";
+            tiShiStr = "<color=#ca8f43>巡检（每年" + GameDatas.YiYuanDengJiPingDingRi.Replace('/', '月') + "日）时达成以下条件，可将医院等级提升至【" + CommonDefine.GetEnumDescription(nextYiYuanDengJi) + "】：</color>";
             if (canShengJiDic[index++]) { tiShiStr += "<color=#93f279>"; } else { tiShiStr += "<color=#aaaaaa>"; }
             if (nextYiYuanDengJiData.keShiDengJiShuLiang == Enum.GetValues(typeof(enKeShi)).Length - 1)
             {
@@ -154,7 +154,7 @@ public class MainPanel : MonoBehaviour
 
             if (GameDatas.yiYuan.yiYuanDengJi == enYiYuanDengJi.SanJiJiaDeng)
             {
-                if (GameDatas.GetSanJiTeDengLiRunChiXuShiJian() >= 3L)
+                if (GameDatas.GetSanJiTeDengLiRunChiXuShiJian() >= GameDatas.SanJiTeDengLiRunChiXuShiJian)
                 {
                     tiShiStr += "<color=#93f279>";
                 }
@@ -162,7 +162,7 @@ public class MainPanel : MonoBehaviour
                 {
                     tiShiStr += "<color=#aaaaaa>";
                 }
-                tiShiStr += "\r\n" + xuHaoIndex++ + "、医院利润指数不小于" + CommonDefine.NumberToString(10000000L) + "元/月且持续时间不少于" + 3L + "个月</color>";
+                tiShiStr += "\r\n" + xuHaoIndex++ + "、医院利润指数不小于" + CommonDefine.NumberToString(GameDatas.SanJiTeDengLiRun) + "元/月且持续时间不少于" + GameDatas.SanJiTeDengLiRunChiXuShiJian + "个月</color>";
             }
         }
 

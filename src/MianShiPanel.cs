@@ -124,7 +124,7 @@ public class MianShiPanel : BasePanel
 		Dictionary<int, float> zhiYuLvDatas = GameDatas.jiBingZhiYuLvs[yiSheng.linChuangZhiCheng];
 
 		// Keys 1 to 10 must all exist in the cure-rate table for this title, or the lookup throws.
-		for (int i = 1; i <= 10; i++)
+		for (int i = 1; i <= GameDatas.maxJiBingDengJi; i++)
 		{
 			if (zhiYuLvText.text != string.Empty)
 			{
@@ -143,7 +143,7 @@ public class MianShiPanel : BasePanel
 		{
 			// Headhunting fee is five times the doctor's salary; the same formula is charged again
 			// in OnLieTouPinYongSelect, so both must change together.
-			long shouXuFei = (long)(currentXiangQingYiSheng.GetYiShengXinZi() * 5f);
+			long shouXuFei = (long)(currentXiangQingYiSheng.GetYiShengXinZi() * GameDatas.LieTouZhaoPinHuaFei);
 			GameManager.gameManagerInsta.selectPanel.ShowPanel("取  消", "确  认", "需要支付<color=#ca8f43>" + CommonDefine.NumberToString(shouXuFei) + "元</color>人民币作为猎头费用，是否确认聘用？"
 				, OnLieTouPinYongSelect,null);
 		}
@@ -162,7 +162,7 @@ public class MianShiPanel : BasePanel
 		}
 
 		// The charge only succeeds if funds allow; hiring happens only after it succeeds.
-		if (GameManager.gameManagerInsta.DoChangeYiYuanZiJin(-(long)(currentXiangQingYiSheng.GetYiShengXinZi() * 5f)
+		if (GameManager.gameManagerInsta.DoChangeYiYuanZiJin(-(long)(currentXiangQingYiSheng.GetYiShengXinZi() * GameDatas.LieTouZhaoPinHuaFei)
 			, enTongGuanTongJiZiJinType.zhaoPinFeiYong))
 		{
 			PinYongYiShengCommit();

@@ -37,7 +37,7 @@ public class PreKeShiItem : MonoBehaviour {
         YiYuanShiJian yiYuanShiJian = GameDatas.yiYuan.GetYiYuanCunHuoShiJian();
         // Before the 15th of month 2 of year 1 there is no full previous month, so income and
         // profit show as "-".
-        if (yiYuanShiJian.year == 1 && (yiYuanShiJian.month == 1 || (yiYuanShiJian.month == 2 && yiYuanShiJian.day < 15))) {
+        if (yiYuanShiJian.year == 1 && (yiYuanShiJian.month == 1 || (yiYuanShiJian.month == 2 && yiYuanShiJian.day < GameDatas.TongJiRi))) {
             this.leftValueText.text += "\r\n-元/月";
             this.leftValueText.text += "\r\n-元/月";
         } else {
@@ -45,7 +45,7 @@ public class PreKeShiItem : MonoBehaviour {
             // Profit uses last month's income minus the current wages and upkeep.
             this.leftValueText.text += "\r\n" + (GameDatas.tongJi.GetShangYueShouYi(keShi.eKeShi) - (keShi.GetKeShiGongZi() + keShi.GetWeiHuFeiYong())).NumberToString() + "元/月";
         }
-        this.leftValueText.text += "\r\n" + keShi.keYanDengJi + "/" + 10;
+        this.leftValueText.text += "\r\n" + keShi.keYanDengJi + "/" + GameDatas.maxKeYanDengJi;
 
         List<YiSheng> yiShengs = keShi.GetKeShiYiShengs();
         Dictionary<enLinChuangZhiCheng, int> linChuangZhiChengAndRenShus = new Dictionary<enLinChuangZhiCheng, int>();
@@ -110,7 +110,7 @@ public class PreKeShiItem : MonoBehaviour {
             this.rightValueText.text += "\r\n0/0人";
         }
         // Research level 10 is the cap, so no success rate is shown there.
-        if (keShi.keYanDengJi == 10) {
+        if (keShi.keYanDengJi == GameDatas.maxKeYanDengJi) {
             this.rightValueText.text += "\r\n-";
         } else {
             this.rightValueText.text += "\r\n" + keShi.GetKeYanChengGongLv() * 100 + "%";

@@ -43,8 +43,8 @@ public class RenYuanPanel : BasePanel
 		{
 			tempKeShis.Add(item.Key);
 		}
-		// Department 0 is added as an extra tab that lists doctors not on duty.
-		tempKeShis.Add(0);
+		// Department NULL is added as an extra tab that lists doctors not on duty.
+		tempKeShis.Add(enKeShi.NULL);
 		showXiangQingPosition = Vector2.zero;
 		keShiYeQianManager.SetYeQianData(DoKeShiYeQianClick, tempKeShis);
 		keShiYeQianManager.RefreshKeShiYeQian();
@@ -83,7 +83,7 @@ public class RenYuanPanel : BasePanel
 		foreach(YiSheng item in tempYiShengs)
 		{
 			// On-duty doctors show under their own department tab; off-duty doctors show only
-			// under tab 0.
+			// under the NULL tab.
 			if (item.isZuoZhen)
 			{
 				if (item.ekeShi != keShiYeQianManager.currentSelectYeQian.ekeShi)
@@ -93,7 +93,7 @@ public class RenYuanPanel : BasePanel
 			}
 			else
 			{
-				if(keShiYeQianManager.currentSelectYeQian.ekeShi!=0)
+				if(keShiYeQianManager.currentSelectYeQian.ekeShi!=enKeShi.NULL)
 				{
 					continue ;
 				}
@@ -144,7 +144,7 @@ public class RenYuanPanel : BasePanel
 		bingRenShuLiangText.text = string.Empty;
 		zhiYuLvText.text = string.Empty;
 
-		for(int i=1;i<=10;i++)
+		for(int i=1;i<=GameDatas.maxJiBingDengJi;i++)
 		{
 			if (bingRenShuLiangText.text != string.Empty)
 			{
@@ -218,8 +218,8 @@ public class RenYuanPanel : BasePanel
 		KeShi keShi = GameDatas.yiYuan.playerkeShis[currentYiSheng.ekeShi];
 		xiangQingBk.SetActive(false);
 
-		// Toggling duty moves the doctor between their department tab and tab 0, so tabs and list
-		// are refreshed after saving.
+		// Toggling duty moves the doctor between their department tab and the NULL tab, so tabs and
+		// list are refreshed after saving.
 		currentYiSheng.isZuoZhen = !currentYiSheng.isZuoZhen;
 		GameDatas.SavePlayerYiShengData();
 		keShiYeQianManager.RefreshKeShiYeQian();
@@ -229,10 +229,10 @@ public class RenYuanPanel : BasePanel
 	public void OnPeiYangButtonClick()
 	{
 		GameManager.gameManagerInsta.soundManager.PlayButtonAudio();
-		if (GameDatas.yiYuan.yiYuanDengJi < enYiYuanDengJi.YiJiJiaDeng)
+		if (GameDatas.yiYuan.yiYuanDengJi < GameDatas.peiYangStartYiYuanDengJi)
 		{
 			GameManager.gameManagerInsta.selectPanel.ShowPanel("确  定", 
-				"<color=#ca8f43>" +CommonDefine.GetEnumDescription(enYiYuanDengJi.YiJiJiaDeng) + "</color>后才可对医生进行专项培养！", null, null);
+				"<color=#ca8f43>" +CommonDefine.GetEnumDescription(GameDatas.peiYangStartYiYuanDengJi) + "</color>后才可对医生进行专项培养！", null, null);
 			return;
 		}
 		YiSheng currentYiSheng = currentSelectRenYuanItem.yiSheng;
@@ -245,7 +245,7 @@ public class RenYuanPanel : BasePanel
 		}
 
 		// Each doctor can be trained at most 10 times.
-		if (currentYiSheng.peiYangCiShu >= 10)
+		if (currentYiSheng.peiYangCiShu >= GameDatas.maxPeiYangCiShu)
 		{
 			GameManager.gameManagerInsta.selectPanel.ShowPanel("确  定", currentYiSheng.renYuanName + "医生可培养次数已满，无法再进行培养！"
 				, null, null);

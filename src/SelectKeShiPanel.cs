@@ -73,9 +73,9 @@ public class SelectKeShiPanel : BasePanel
 			}
 
 			List<string> paramsList = new List<string>();
-			// Parameters for the teaching status are the value 5 and the department name, read
-			// back as strings.
-			paramsList.Add(5.ToString());
+			// Parameters for the teaching status are the teaching workload and the department name,
+			// read back as strings.
+			paramsList.Add(GameDatas.JiaoXueGongZuoQiangDu.ToString());
 			paramsList.Add(keshi.ToString());
 			YiYuanZhuangTaiData zhuangTaiData = new YiYuanZhuangTaiData(enYiYuanZhuangTai.AddGongZuoQiangDu
 				, enShiJianType.JiaoXueRenWu, GameDatas.yiYuan.yiYuanDateTimeNow,paramsList);

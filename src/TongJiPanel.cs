@@ -62,7 +62,7 @@ public class TongJiPanel : BasePanel {
                 tongJiSums[keyValue.Key] += tongJiKeyValue.Value;
             }
             Text tongJiText = this.tongJiTypeTexts[keyValue.Key];
-            for (int i = 1; i <= 10; i++) {
+            for (int i = 1; i <= GameDatas.maxJiBingDengJi; i++) {
                 if (tongJiText.text != string.Empty)
                     tongJiText.text += "\r\n";
                 if (keyValue.Value.ContainsKey(i)) {
@@ -78,7 +78,7 @@ public class TongJiPanel : BasePanel {
             keyValue.Value.text += "\r\n" + tongJiSums[keyValue.Key].NumberToString() + "人";
         }
         long shouYi = 0;
-        for (int i = 1; i <= 10; i++) {
+        for (int i = 1; i <= GameDatas.maxJiBingDengJi; i++) {
             long jieZhenRenShuValue = 0;
             long zhiYuRenShuValue = 0;
             if (tongJiData[enTongJiType.JieDaiBingRen].ContainsKey(i)) {

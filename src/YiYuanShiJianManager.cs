@@ -103,21 +103,21 @@ public class YiYuanShiJianManager : MonoBehaviour {
 		DoPromptTextCheck ();
 		// Day 1 is checked first, so payroll wins over every other dated event that falls on a
 		// first of the month.
-		if (yiYuanNow.day == 1) {
+		if (yiYuanNow.day == GameDatas.GongZiJieSuanRi) {
 			GameDatas.yiYuan.daiChuLiShiJian = enDaiChuLiShiJian.ZhiFuGongZi;
 			GameDatas.SaveYiYuanData ();
 			ShowZhiFuGongZi ();
-		} else if (currentDayString == "1/10") {
+		} else if (currentDayString == GameDatas.HouQinYuSuanRi) {
 			GameDatas.yiYuan.daiChuLiShiJian = enDaiChuLiShiJian.HouQinYuSuan;
 			GameDatas.SaveYiYuanData ();
 			ShowHouQinYuSuan ();
-		} else if (currentDayString == "2/10") {
+		} else if (currentDayString == GameDatas.ZhiChengKaoShiBaoMingRi) {
 			DoZhiChengKaoShiBaoMing ();
-		} else if (currentDayString == "5/20") {
+		} else if (currentDayString == GameDatas.ZhiChengKaoShiRi) {
 			DoZhiChengKaoShi ();
-		} else if (currentDayString == "6/20") {
+		} else if (currentDayString == GameDatas.ZhiChengKaoShiJieGuoRi) {
 			DoZhiChengKaoShiJieGuo ();
-		} else if (yiYuanNow.day == 15) {
+		} else if (yiYuanNow.day == GameDatas.TongJiRi) {
 			DoSanJiTeDengCheck ();
 			if (!isJiaSu) {
 				GameManager.gameManagerInsta.tongJiPanel.ShowPanel (GameDatas.tongJi.tongJi_Month);
@@ -128,7 +128,7 @@ public class YiYuanShiJianManager : MonoBehaviour {
 			GameDatas.SaveTongJi (true);
 			GameDatas.tongJi.InitTongJiMonth ();
 			GameDatas.SaveTongJi (false);
-		} else if (currentDayString == "12/20") {
+		} else if (currentDayString == GameDatas.YiYuanDengJiPingDingRi) {
 			Dictionary<int,bool> yiyuanShengJiCheck = GameDatas.yiYuan.YiYuanShengJiCheck ();
 			// With no review data the rest of the day is skipped, including the random-event
 			// branch.
@@ -144,7 +144,7 @@ public class YiYuanShiJianManager : MonoBehaviour {
 			}
 			// SanJiJiaDeng also needs the SanJiTeDeng profit streak to have lasted at least 3, on
 			// top of the review items.
-			if (GameDatas.yiYuan.yiYuanDengJi == enYiYuanDengJi.SanJiJiaDeng && GameDatas.GetSanJiTeDengLiRunChiXuShiJian () < 3) {
+			if (GameDatas.yiYuan.yiYuanDengJi == enYiYuanDengJi.SanJiJiaDeng && GameDatas.GetSanJiTeDengLiRunChiXuShiJian () < GameDatas.SanJiTeDengLiRunChiXuShiJian) {
 				isSuccess = false;
 			}
 			if (isSuccess) {
@@ -169,8 +169,8 @@ public class YiYuanShiJianManager : MonoBehaviour {
 			} else {
 				GameManager.gameManagerInsta.selectPanel.ShowPanel ("确  定", "院长大人，我们医院在本次等级评定中未通过审核，我们继续加油，争取在下一次评定时通过！",null);
 			}
-		} else if (currentDayString == "8/10") {
-			GameManager.gameManagerInsta.selectPanel.ShowPanel ("拒  绝", "接  受", "开发者资金已经准备就绪，是否接受？\r\n<color=#ff0000>（特殊事件：每年" + "8/10".Replace('/','月') + "日可接受开发者赠予的资金，按照当前医院等级，接受后可随机获得" + CommonDefine.NumberToString(GameDatas.GetKaiFaZheZiJin()) + "~" + CommonDefine.NumberToString(GameDatas.GetKaiFaZheZiJin()*2) + "元资金）</color>", OnKaiFaZheZiJinSelect, null);
+		} else if (currentDayString == GameDatas.KaiFaZheZiJinRi) {
+			GameManager.gameManagerInsta.selectPanel.ShowPanel ("拒  绝", "接  受", "开发者资金已经准备就绪，是否接受？\r\n<color=#ff0000>（特殊事件：每年" + GameDatas.KaiFaZheZiJinRi.Replace('/','月') + "日可接受开发者赠予的资金，按照当前医院等级，接受后可随机获得" + CommonDefine.NumberToString(GameDatas.GetKaiFaZheZiJin()) + "~" + CommonDefine.NumberToString(GameDatas.GetKaiFaZheZiJin()*2) + "元资金）</color>", OnKaiFaZheZiJinSelect, null);
 		} else {
 			// Only one of these checks fires per day. Each later check runs only if the earlier
 			// ones showed nothing, so random events wait while research, interviews or training
@@ -215,9 +215,9 @@ public class YiYuanShiJianManager : MonoBehaviour {
 			// After a successful payment the next tick does not advance the day.
 			isYanChi = true;
 		} else {
-			// Hospitals at level byte 7 or above get a rescue offer instead of going bankrupt at
+			// Hospitals at SanJiBingDeng or above get a rescue offer instead of going bankrupt at
 			// once.
-			if ((byte)GameDatas.yiYuan.yiYuanDengJi >= 7) {
+			if (GameDatas.yiYuan.yiYuanDengJi >= enYiYuanDengJi.SanJiBingDeng) {
 				// The return below skips the clear at the end, so PoChanSelect stays pending and
 				// the offer comes back each tick until DoPoChanSelect answers it.
 				GameDatas.yiYuan.daiChuLiShiJian = enDaiChuLiShiJian.PoChanSelect;
@@ -585,7 +585,7 @@ public class YiYuanShiJianManager : MonoBehaviour {
 									// A doctor earns the hospital 100 times the part of their pay
 									// above the standard pay for their title. Example: standard
 									// 500 and actual 600 give 10000.
-									allShouYi += (zhuRenYiSheng.GetYiShengXinZi () - xinZi) * 100;
+									allShouYi += (zhuRenYiSheng.GetYiShengXinZi () - xinZi) * GameDatas.ZhuanJiaHuiZhenShouYiBeiLv;
 								}
 							}
 						}
@@ -648,7 +648,7 @@ public class YiYuanShiJianManager : MonoBehaviour {
 					ShowYiNaoPeiChang ();
 					break;
 				case enShiJianType.MianFeiZhiLiao:
-					GameManager.gameManagerInsta.selectPanel.ShowPanel ("拒  绝", "接  收", "小女孩儿：医生！医生！求求你救救我的爸爸！\r\n<color=#ff0000>（特殊事件：接收该名患者后医院所有医生每天增加" + 1 + "点工作强度，持续" + GameDatas.RandomShiJianDatas [shiJianType].zhuangTaiChiXuShiJian + "天）</color>", DoMianFeiZhiLiaoSelect, null);
+					GameManager.gameManagerInsta.selectPanel.ShowPanel ("拒  绝", "接  收", "小女孩儿：医生！医生！求求你救救我的爸爸！\r\n<color=#ff0000>（特殊事件：接收该名患者后医院所有医生每天增加" + GameDatas.MianFeiZhiLiaoGongZuoQiangDu + "点工作强度，持续" + GameDatas.RandomShiJianDatas [shiJianType].zhuangTaiChiXuShiJian + "天）</color>", DoMianFeiZhiLiaoSelect, null);
 					break;
 				case enShiJianType.KuoJianShiJiKeShi:
 				case enShiJianType.KuoJianShengJiKeShi:
@@ -660,27 +660,27 @@ public class YiYuanShiJianManager : MonoBehaviour {
 					GameDatas.yiYuan.ChangeShanLiangDianShu (-kuoJianData.shanLiangDanShu);
 					break;
 				case enShiJianType.JiaoXueRenWu:
-					GameManager.gameManagerInsta.selectPanel.ShowPanel ("拒  绝", "接  收", "院长大人，有一批医学院的学生申请进入我院进行一次为期" + GameDatas.RandomShiJianDatas [shiJianType].zhuangTaiChiXuShiJian + "天的学习活动，是否接收？\r\n<color=#ff0000>（特殊事件：医院在承担教学任务期间，所属科室教学职称最高的医生每天增加" + 5 + "点工作强度）</color>", DoJiaoXueSelect, null);
+					GameManager.gameManagerInsta.selectPanel.ShowPanel ("拒  绝", "接  收", "院长大人，有一批医学院的学生申请进入我院进行一次为期" + GameDatas.RandomShiJianDatas [shiJianType].zhuangTaiChiXuShiJian + "天的学习活动，是否接收？\r\n<color=#ff0000>（特殊事件：医院在承担教学任务期间，所属科室教学职称最高的医生每天增加" + GameDatas.JiaoXueGongZuoQiangDu + "点工作强度）</color>", DoJiaoXueSelect, null);
 					break;
 				case enShiJianType.ZiRanZaiHai:
-					// The disaster level follows the hospital level: up to 4 small, up to 6
-					// medium, up to 8 large, up to 10 extreme. Above 10 it stays small.
+					// The disaster level follows the hospital rank: small up to ErJiBingDeng, medium
+					// up to ErJiJiaDeng, large up to SanJiYiDeng, extreme up to SanJiTeDeng.
 					enZiRanZaiHaiType ziRanZaiHaiType = (enZiRanZaiHaiType)(byte)(CommonDefine.RandomInt (1, 6));
 					enZiRanZaiHaiJiBie ziRanZaiHaiJiBie = enZiRanZaiHaiJiBie.Xiao;
-					if ((byte)GameDatas.yiYuan.yiYuanDengJi <= 4) {
+					if (GameDatas.yiYuan.yiYuanDengJi <= enYiYuanDengJi.ErJiBingDeng) {
 						ziRanZaiHaiJiBie = enZiRanZaiHaiJiBie.Xiao;
-					} else if ((byte)GameDatas.yiYuan.yiYuanDengJi <= 6) {
+					} else if (GameDatas.yiYuan.yiYuanDengJi <= enYiYuanDengJi.ErJiJiaDeng) {
 						ziRanZaiHaiJiBie = enZiRanZaiHaiJiBie.Zhong;
-					} else if ((byte)GameDatas.yiYuan.yiYuanDengJi <= 8) {
+					} else if (GameDatas.yiYuan.yiYuanDengJi <= enYiYuanDengJi.SanJiYiDeng) {
 						ziRanZaiHaiJiBie = enZiRanZaiHaiJiBie.Da;
-					} else if ((byte)GameDatas.yiYuan.yiYuanDengJi <= 10) {
+					} else if (GameDatas.yiYuan.yiYuanDengJi <= enYiYuanDengJi.SanJiTeDeng) {
 						ziRanZaiHaiJiBie = enZiRanZaiHaiJiBie.TeDa;
 					}
 					// The payload is "type,level", which DoZiRanZaiHaiSelect splits on the comma.
 					GameManager.gameManagerInsta.selectPanel.ShowPanel ("拒  绝", "接  收", "灾情：本市发生" + CommonDefine.GetEnumDescription (ziRanZaiHaiJiBie) + CommonDefine.GetEnumDescription (ziRanZaiHaiType) + "，现有一批患者欲入院治疗，是否全部接收？\r\n<color=#ff0000>（特殊事件：接收该批患者后医院每个科室每天增加" + GameDatas.GetZiRanZaiHaiAddGongZuoQiangDu (ziRanZaiHaiJiBie) + "点工作强度，持续" + GameDatas.RandomShiJianDatas [shiJianType].zhuangTaiChiXuShiJian + "天）</color>", DoZiRanZaiHaiSelect, ziRanZaiHaiType + "," + ziRanZaiHaiJiBie);
 					break;
 				case enShiJianType.ZhuanJiaHuiZhen:
-					GameManager.gameManagerInsta.selectPanel.ShowPanel ("拒  绝", "同  意", "院长大人，某医院向我院申请，希望我院专家与其医院医生进行一次联合会诊，是否同意？\r\n<color=#ff0000>（特殊事件：参与联合会诊的医生每天增加" + 3 + "点工作强度，持续" + GameDatas.RandomShiJianDatas [shiJianType].zhuangTaiChiXuShiJian + "天）</color>", DoZhuanJiaHuiZhen, null);
+					GameManager.gameManagerInsta.selectPanel.ShowPanel ("拒  绝", "同  意", "院长大人，某医院向我院申请，希望我院专家与其医院医生进行一次联合会诊，是否同意？\r\n<color=#ff0000>（特殊事件：参与联合会诊的医生每天增加" + GameDatas.ZhuanJiaHuiZhenGongZuoQiangDu + "点工作强度，持续" + GameDatas.RandomShiJianDatas [shiJianType].zhuangTaiChiXuShiJian + "天）</color>", DoZhuanJiaHuiZhen, null);
 					break;
 				case enShiJianType.LingDaoShiCha:
 					if (GameDatas.yiYuan.isHouQin) {
@@ -689,7 +689,7 @@ public class YiYuanShiJianManager : MonoBehaviour {
 						GameManager.gameManagerInsta.selectPanel.ShowPanel ("确  定", "本市领导前来视察，指出医院环境脏乱差，勒令医院整改！\r\n<color=#ff0000>（特殊事件：医院声望降低，持续时间" + GameDatas.RandomShiJianDatas [shiJianType].zhuangTaiChiXuShiJian + "天）</color>", null);
 						YiYuanZhuangTaiData zhuangTai;
 						List<string> canShu = new List<string> ();
-						canShu.Add (0.5f.ToString ());
+						canShu.Add (GameDatas.LingDaoShiChaBingRenBiLi.ToString ());
 						zhuangTai = new YiYuanZhuangTaiData (enYiYuanZhuangTai.ShengWangJiangDi, enShiJianType.LingDaoShiCha, GameDatas.yiYuan.yiYuanDateTimeNow, canShu);
 						GameDatas.yiYuan.yiYuanZhuangTaiList.Add (zhuangTai);
 						GameDatas.SaveYiYuanZhuangTaiData ();
@@ -761,7 +761,7 @@ public class YiYuanShiJianManager : MonoBehaviour {
 		if (isZhuangTaiOver) {
 			YiYuanZhuangTaiData zhuangTai;
 			List<string> canShu = new List<string> ();
-			canShu.Add (0.5f.ToString ());
+			canShu.Add (GameDatas.YiLiaoShiGuBingRenBiLi.ToString ());
 			zhuangTai = new YiYuanZhuangTaiData (enYiYuanZhuangTai.ShengWangJiangDi, enShiJianType.WuDuanYiNao, GameDatas.yiYuan.yiYuanDateTimeNow, canShu);
 			GameDatas.yiYuan.yiYuanZhuangTaiList.Add (zhuangTai);
 			GameDatas.SaveYiYuanZhuangTaiData ();
@@ -777,7 +777,7 @@ public class YiYuanShiJianManager : MonoBehaviour {
 		if (isRightButtonClick) {
 			YiYuanZhuangTaiData zhuangTai;
 			List<string> canShu = new List<string> ();
-			canShu.Add (1.ToString ());
+			canShu.Add (GameDatas.MianFeiZhiLiaoGongZuoQiangDu.ToString ());
 			zhuangTai = new YiYuanZhuangTaiData (enYiYuanZhuangTai.AddGongZuoQiangDu, enShiJianType.MianFeiZhiLiao, GameDatas.yiYuan.yiYuanDateTimeNow,canShu);
 			GameDatas.yiYuan.yiYuanZhuangTaiList.Add (zhuangTai);
 			GameDatas.SaveYiYuanZhuangTaiData ();
@@ -854,9 +854,9 @@ public class YiYuanShiJianManager : MonoBehaviour {
 			GameManager.gameManagerInsta.selectPanel.ShowPanel ("确  定", "本院" + CommonDefine.GetEnumDescription (enLinChuangZhiCheng.ZhuRenYiShi) + "数量不足，无法进行专家联合会诊！");
 		} else {
 			List<string> canShu = new List<string> ();
-			// Index 0 is the intensity, 3. The ZhuRenYiShi ids follow and are read back when the
+			// Index 0 is the intensity. The ZhuRenYiShi ids follow and are read back when the
 			// state expires.
-			canShu.Add (3.ToString ());
+			canShu.Add (GameDatas.ZhuanJiaHuiZhenGongZuoQiangDu.ToString ());
 			canShu.AddRange (zhuRenYiShiIds); 
 			YiYuanZhuangTaiData zhuangTai = new YiYuanZhuangTaiData (enYiYuanZhuangTai.AddGongZuoQiangDu, enShiJianType.ZhuanJiaHuiZhen, GameDatas.yiYuan.yiYuanDateTimeNow, canShu);
 			GameDatas.yiYuan.yiYuanZhuangTaiList.Add (zhuangTai);
@@ -954,7 +954,7 @@ public class YiYuanShiJianManager : MonoBehaviour {
 			if (ysItem.Value.DoZhiChengKaoShiBaoMing ()) {
 				if (tiShi != string.Empty)
 					tiShi += "\r\n\r\n";
-				tiShi += "本院" + CommonDefine.GetEnumDescription (ysItem.Value.ekeShi) + CommonDefine.GetEnumDescription (ysItem.Value.linChuangZhiCheng) + ysItem.Value.renYuanName + "报名了于" + "5/20".Replace ('/', '月') + "日举行的临床职称考试！";
+				tiShi += "本院" + CommonDefine.GetEnumDescription (ysItem.Value.ekeShi) + CommonDefine.GetEnumDescription (ysItem.Value.linChuangZhiCheng) + ysItem.Value.renYuanName + "报名了于" + GameDatas.ZhiChengKaoShiRi.Replace ('/', '月') + "日举行的临床职称考试！";
 			}
 		}
 		if (tiShi == string.Empty) {
@@ -974,7 +974,7 @@ public class YiYuanShiJianManager : MonoBehaviour {
 			if (ysItem.Value.DoZhiChengKaoShi ()) {
 				if (tiShi != string.Empty)
 					tiShi += "\r\n\r\n";
-				tiShi += "本院" + CommonDefine.GetEnumDescription (ysItem.Value.ekeShi) + CommonDefine.GetEnumDescription (ysItem.Value.linChuangZhiCheng) + ysItem.Value.renYuanName + "参与了临床职称考试，考试结果将于" + "6/20".Replace ('/', '月') + "日公布！";
+				tiShi += "本院" + CommonDefine.GetEnumDescription (ysItem.Value.ekeShi) + CommonDefine.GetEnumDescription (ysItem.Value.linChuangZhiCheng) + ysItem.Value.renYuanName + "参与了临床职称考试，考试结果将于" + GameDatas.ZhiChengKaoShiJieGuoRi.Replace ('/', '月') + "日公布！";
 			}
 		}
 		if (tiShi != string.Empty) {

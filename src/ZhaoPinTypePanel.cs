@@ -31,8 +31,8 @@ public class ZhaoPinTypePanel : BasePanel {
                 content = "组织一次" + ((enZhaoPinType)zpType).GetEnumDescription() + "，持续时间" + GameDatas.zhaoPinTypeDatas[eZpType].chiXuShiJian + "天，需要花费<color=#ca8f43>" + GameDatas.zhaoPinTypeDatas[eZpType].GetHuaFei().NumberToString() + "元</color>人民币！";
                 break;
             case enZhaoPinType.LieTouZhaoPin:
-                // The 5x monthly wage fee is fixed here and not read from the campaign data.
-                content = "委托知名猎头进行招聘，可指定招聘科室，持续时间" + GameDatas.zhaoPinTypeDatas[eZpType].chiXuShiJian + "天，每聘用一位员工，需要支付该员工月薪<color=#ca8f43>" + 5f + "倍</color>的猎头费用！";
+                // The fee is LieTouZhaoPinHuaFei times the monthly wage, not the campaign data's huaFei.
+                content = "委托知名猎头进行招聘，可指定招聘科室，持续时间" + GameDatas.zhaoPinTypeDatas[eZpType].chiXuShiJian + "天，每聘用一位员工，需要支付该员工月薪<color=#ca8f43>" + GameDatas.LieTouZhaoPinHuaFei + "倍</color>的猎头费用！";
                 break;
         }
         GameManager.gameManagerInsta.selectPanel.ShowPanel("取  消", "确  定", content, this.DoZhaoPinTypeSelect, eZpType);
