@@ -223,7 +223,7 @@ public class GameDatas
             // ZhiYuLv holds 10 rows per clinical title, title values starting at 1. For example,
             // row 23 is title 3, disease level 4, and the stored value is the file percentage
             // divided by 100.
-            enLinChuangZhiCheng level = (enLinChuangZhiCheng)(byte)(i / maxJiBingDengJi + 1);
+            enLinChuangZhiCheng level = (enLinChuangZhiCheng)(i / maxJiBingDengJi + 1);
             int id = i % maxJiBingDengJi + 1;
             float gaiLv = float.Parse(list_jiBingZhiYuLvs[i][0]) / 100f;
             if (jiBingZhiYuLvs.ContainsKey(level))
@@ -248,7 +248,7 @@ public class GameDatas
         {
             // Teaching titles start at 0 (none), unlike clinical titles, so row 0 is the "none"
             // title with research level 1.
-            enJiaoXueZhiCheng level = (enJiaoXueZhiCheng)(byte)(i / maxKeYanDengJi);
+            enJiaoXueZhiCheng level = (enJiaoXueZhiCheng)(i / maxKeYanDengJi);
             int keYanDengJi = i % maxKeYanDengJi + 1;
             float gaiLv = float.Parse(list_KeYanChengGongLv[i][0]) / 100f;
             if (keYanChengGongLvs.ContainsKey(level))
@@ -269,10 +269,10 @@ public class GameDatas
         {
             int col = 0;
             string renYuanName = list_yiShengDatas[i][col++];
-            enXueLi xueLi = (enXueLi)(byte)(int.Parse(list_yiShengDatas[i][col++]));
-            enLinChuangZhiCheng linChuangZhiCheng = (enLinChuangZhiCheng)(byte)(int.Parse(list_yiShengDatas[i][col++]));
-            enJiaoXueZhiCheng jiaoXueZhiCheng = (enJiaoXueZhiCheng)(byte)(int.Parse(list_yiShengDatas[i][col++]));
-            enKeShi eKeShi = (enKeShi)(byte)(int.Parse(list_yiShengDatas[i][col++]));
+            enXueLi xueLi = (enXueLi)int.Parse(list_yiShengDatas[i][col++]);
+            enLinChuangZhiCheng linChuangZhiCheng = (enLinChuangZhiCheng)int.Parse(list_yiShengDatas[i][col++]);
+            enJiaoXueZhiCheng jiaoXueZhiCheng = (enJiaoXueZhiCheng)int.Parse(list_yiShengDatas[i][col++]);
+            enKeShi eKeShi = (enKeShi)int.Parse(list_yiShengDatas[i][col++]);
             int renYuanAge = int.Parse(list_yiShengDatas[i][col++]);
 
             YiSheng yiSheng = new YiSheng(yiShengId++, renYuanName, xueLi, linChuangZhiCheng, jiaoXueZhiCheng, eKeShi, renYuanAge);
@@ -285,7 +285,7 @@ public class GameDatas
         {
             // JiBingDengJiDatas holds 10 probabilities per hospital rank: rows 0 to 9 are rank 1,
             // and the list index is disease level minus 1.
-            enYiYuanDengJi yiYuanDengJi = (enYiYuanDengJi)(byte)(i / maxJiBingDengJi + 1);
+            enYiYuanDengJi yiYuanDengJi = (enYiYuanDengJi)(i / maxJiBingDengJi + 1);
             double rate = double.Parse(list_jiBingDengJiRates[i][0]) / 100f;
             if (jiBingDengJiRates.ContainsKey(yiYuanDengJi))
             {
@@ -301,13 +301,13 @@ public class GameDatas
         for (int i = 0; i < list_yiYuanDengJiDatas.Count; i++)
         {
             // Row i holds the data for hospital rank i + 1, so the file has to be in rank order.
-            enYiYuanDengJi yiYuanDengJi = (enYiYuanDengJi)(byte)(i + 1);
+            enYiYuanDengJi yiYuanDengJi = (enYiYuanDengJi)(i + 1);
             int col = 0;
-            enKeShiDengJi keShiDengJi = (enKeShiDengJi)(byte)(int.Parse(list_yiYuanDengJiDatas[i][col++]));
+            enKeShiDengJi keShiDengJi = (enKeShiDengJi)int.Parse(list_yiYuanDengJiDatas[i][col++]);
             int keShiMaxKeYan = int.Parse(list_yiYuanDengJiDatas[i][col++]);
             int gongShiCunHuoDay = int.Parse(list_yiYuanDengJiDatas[i][col++]);
-            enLinChuangZhiCheng maxLinChuangZhiCheng = (enLinChuangZhiCheng)(byte)(int.Parse(list_yiYuanDengJiDatas[i][col++]));
-            enLinChuangZhiCheng strongLinChuangZhiCheng = (enLinChuangZhiCheng)(byte)(int.Parse(list_yiYuanDengJiDatas[i][col++]));
+            enLinChuangZhiCheng maxLinChuangZhiCheng = (enLinChuangZhiCheng)int.Parse(list_yiYuanDengJiDatas[i][col++]);
+            enLinChuangZhiCheng strongLinChuangZhiCheng = (enLinChuangZhiCheng)int.Parse(list_yiYuanDengJiDatas[i][col++]);
 
             YiYuanDengJiData yiYuanDengJiData = new YiYuanDengJiData(keShiDengJi, keShiMaxKeYan, gongShiCunHuoDay, maxLinChuangZhiCheng, strongLinChuangZhiCheng);
             yiYuanDengJiDatas.Add(yiYuanDengJi, yiYuanDengJiData);
@@ -336,8 +336,8 @@ public class GameDatas
         List<List<string>> list_jiaoXueZhiChengShengJi = CommonDefine.ReadResourcesText("GameDatas/JiaoXueZhiChengShengJi", splitChar);
         for (int i = 0; i < list_jiaoXueZhiChengShengJi.Count; i++)
         {
-            enYiYuanDengJi yiYuanDengJi = (enYiYuanDengJi)(byte)(int.Parse(list_jiaoXueZhiChengShengJi[i][0]));
-            enJiaoXueZhiCheng jiaoXueZhiChengShengJi = (enJiaoXueZhiCheng)(byte)(int.Parse(list_jiaoXueZhiChengShengJi[i][1]));
+            enYiYuanDengJi yiYuanDengJi = (enYiYuanDengJi)int.Parse(list_jiaoXueZhiChengShengJi[i][0]);
+            enJiaoXueZhiCheng jiaoXueZhiChengShengJi = (enJiaoXueZhiCheng)int.Parse(list_jiaoXueZhiChengShengJi[i][1]);
             float gaiLv = float.Parse(list_jiaoXueZhiChengShengJi[i][2]) / 100f;
             if (jiaoXueZhiChengShengJiGaiLvs.ContainsKey(yiYuanDengJi))
             {
@@ -408,7 +408,7 @@ public class GameDatas
         // and stay.
         foreach (var item in typeof(SaveKeys).GetProperties())
         {
-            string propKey = typeof(SaveKeys).GetProperty(item.Name).GetValue(saveKeys, null).ToString();
+            string propKey = item.GetValue(saveKeys, null).ToString();
             PlayerPrefs.DeleteKey(propKey);
         }
         PlayerPrefs.Save();
@@ -491,7 +491,7 @@ public class GameDatas
     {
         // Moves the guide to the next enZhiDao value by its byte number, which relies on the guide
         // steps being numbered consecutively.
-        currentZhiDao = (enZhiDao)(byte)(((byte)currentZhiDao) + 1);
+        currentZhiDao++;
         PlayerPrefs.SetString(saveKeys.currentZhiDaoKey, currentZhiDao.ToString());
         PlayerPrefs.Save();
     }
@@ -674,7 +674,7 @@ public class GameDatas
     {
         // The payout grows with the cube of the rank number. For example, rank value 3 gives 10000
         // × 27 = 270000.
-        return (long)(10000f * Math.Pow((int)(byte)GameDatas.yiYuan.yiYuanDengJi, 3));
+        return (long)(10000f * Math.Pow((int)GameDatas.yiYuan.yiYuanDengJi, 3));
     }
 
     static void SaveNextShiJianDateTime()
@@ -723,7 +723,7 @@ public class GameDatas
         ShiJianData shiJianData = GameDatas.RandomShiJianDatas[shiJianType];
 
         // Outside the event's hospital rank range the event never happens; MaxValue means no date.
-        if ((byte)GameDatas.yiYuan.yiYuanDengJi < (byte)shiJianData.startYiYuanDengJi || (byte)GameDatas.yiYuan.yiYuanDengJi > (byte)shiJianData.endYiYuanDengJi)
+        if (GameDatas.yiYuan.yiYuanDengJi < shiJianData.startYiYuanDengJi || GameDatas.yiYuan.yiYuanDengJi > shiJianData.endYiYuanDengJi)
         {
             return DateTime.MaxValue;
         }
@@ -768,7 +768,7 @@ public class GameDatas
         ShiJianData shiJianData = GameDatas.RandomShiJianDatas[shiJianType];
         // ZuiDuanShiJian events are set a fixed timeSpace days after the current in-game date,
         // with no random offset.
-        if ((byte)shiJianData.timeSpaceType == (byte)enShiJianTimeSpaceType.ZuiDuanShiJian)
+        if (shiJianData.timeSpaceType == enShiJianTimeSpaceType.ZuiDuanShiJian)
         {
             return GameDatas.yiYuan.yiYuanDateTimeNow.AddDays(shiJianData.timeSpace);
         }
@@ -890,7 +890,7 @@ public class GameDatas
         foreach (var p in typeof(TongGuanTongJi).GetProperties())
         {
             // Every property value is saved through ToString; a null property would throw here.
-            string propVal = typeof(TongGuanTongJi).GetProperty(p.Name).GetValue(tongGuanTongJi, null).ToString();
+            string propVal = p.GetValue(tongGuanTongJi, null).ToString();
 
             if (datas != string.Empty)
             {
@@ -1078,7 +1078,7 @@ public class GameDatas
 
     public static void PromoteYiShengJiaoXueZhiCheng(YiSheng yiSheng)
     {
-        yiSheng.jiaoXueZhiCheng = (enJiaoXueZhiCheng)(byte)(((byte)yiSheng.jiaoXueZhiCheng) + 1);
+        yiSheng.jiaoXueZhiCheng++;
         SavePlayerYiShengData();
     }
 
@@ -1194,11 +1194,11 @@ public class GameDatas
     {
         List<double> yiYuanJiBingGaiLvs = new List<double>();
 
-        int yiYuanDengJi = (int)(byte)GameDatas.yiYuan.yiYuanDengJi;
+        int yiYuanDengJi = (int)GameDatas.yiYuan.yiYuanDengJi;
         // A department ranked above the level normally tied to the hospital's rank draws patients
         // from the next hospital rank's table. The maxJiBingDengJi check keeps the index from
         // going past the last rank (10, SanJiTeDeng).
-        if ((byte)GameDatas.yiYuan.yiYuanDengJi < GameDatas.maxJiBingDengJi && (byte)keShi.keShiDengJi > (byte)yiYuanDengJiKeShiDengJis[GameDatas.yiYuan.yiYuanDengJi])
+        if ((byte)GameDatas.yiYuan.yiYuanDengJi < GameDatas.maxJiBingDengJi && keShi.keShiDengJi > yiYuanDengJiKeShiDengJis[GameDatas.yiYuan.yiYuanDengJi])
         {
             yiYuanDengJi++;
         }
@@ -1391,7 +1391,7 @@ public class GameDatas
                         {
                             // The skip chance rises with the hospital's rank: 0, 1/3 and 2/3 for
                             // ErJiBingDeng, ErJiYiDeng and ErJiJiaDeng.
-                            float rate = ((int)(byte)(GameDatas.yiYuan.yiYuanDengJi) - (int)enYiYuanDengJi.ErJiBingDeng) / (float)3;
+                            float rate = ((int)GameDatas.yiYuan.yiYuanDengJi - (int)enYiYuanDengJi.ErJiBingDeng) / 3f;
                             if (CommonDefine.RandomHit(rate))
                             {
                                 continue;
@@ -1404,7 +1404,7 @@ public class GameDatas
                         {
                             // At SanJi ranks and above, a ZhuZhiYiShi is skipped two times in
                             // three, so most headhunted candidates hold FuZhuRenYiShi or ZhuRenYiShi.
-                            float rate = 2 / (float)3;
+                            float rate = 2 / 3f;
                             if (CommonDefine.RandomHit(rate))
                             {
                                 continue;

@@ -169,7 +169,7 @@ public class KeShi
 		
 		for(int i = (int)enLinChuangZhiCheng.ZhuRenYiShi; i>= 1; i--)
 		{
-			enLinChuangZhiCheng linChuangZhiCheng = (enLinChuangZhiCheng)((byte)i);
+			enLinChuangZhiCheng linChuangZhiCheng = (enLinChuangZhiCheng)i;
 			if(!zuoZhenChuZhiYiShengs.ContainsKey(linChuangZhiCheng))
 			{
 				continue;
@@ -227,7 +227,7 @@ public class KeShi
 				continue;
 			for(int j = (int)enLinChuangZhiCheng.ZhuRenYiShi; j>= 1; j--)
 			{
-				enLinChuangZhiCheng linChuangZhiCheng = (enLinChuangZhiCheng)((byte)j);
+				enLinChuangZhiCheng linChuangZhiCheng = (enLinChuangZhiCheng)j;
 				if(!zuoZhenChuZhiYiShengs.ContainsKey(linChuangZhiCheng))
 				{
 					continue;
@@ -305,11 +305,11 @@ public class KeShi
 			// several such statuses stack.
 			shengWangCanShu *= float.Parse(yiYuanZhuangTai.canShuList[0]);
 		}
-		shuLiang = (int)((float)shuLiang * shengWangCanShu);
+		shuLiang = (int)(shuLiang * shengWangCanShu);
 		
 		// Random factor from 0.90 to 1.00 before rounding; whether 100 itself can be drawn depends
 		// on RandomInt.
-		float suiJiXiShu = (float)CommonDefine.RandomInt (90, 100) / 100f;
+		float suiJiXiShu = CommonDefine.RandomInt (90, 100) / 100f;
 		shuLiang = (int)Math.Round(suiJiXiShu * shuLiang,0);
 		return shuLiang;
 	}
@@ -459,7 +459,7 @@ public class KeShi
 	public long GetKeYanHuaFei()
 	{
 		// Example: at level 1 the cost is 10000 * 2^2.7, about 64980.
-		return (long)(10000f * Mathf.Pow((float)(keYanDengJi + 1),2.7f));
+		return (long)(10000f * Mathf.Pow(keYanDengJi + 1,2.7f));
 	}
 
 	//----------------------------------------科室维护----------------------------------
@@ -554,7 +554,7 @@ public class KeShi
 				continue;
 			// A doctor without a teaching title is still returned when no one ranks higher, so
 			// null means only that the department has no doctors.
-			if((byte)kp.Value.jiaoXueZhiCheng > (byte)maxJiaoXueZhiCheng)
+			if(kp.Value.jiaoXueZhiCheng > maxJiaoXueZhiCheng)
 			{
 				maxJiaoXueZhiCheng = kp.Value.jiaoXueZhiCheng;
 				yiSheng = kp.Value;
@@ -572,7 +572,7 @@ public class KeShi
 		{
 			if(kp.Value.ekeShi != eKeShi)
 				continue;
-			if((byte)kp.Value.linChuangZhiCheng > (byte)maxLinChuangZhiCheng)
+			if(kp.Value.linChuangZhiCheng > maxLinChuangZhiCheng)
 			{
 				maxLinChuangZhiCheng = kp.Value.linChuangZhiCheng;
 				yiSheng = kp.Value;
@@ -593,7 +593,7 @@ public class KeShi
 		{
 			if(kp.Value.ekeShi != eKeShi)
 				continue;
-			if((byte)kp.Value.xueLi > (byte)maxXueLi)
+			if(kp.Value.xueLi > maxXueLi)
 			{
 				maxXueLi = kp.Value.xueLi;
 				yiSheng = kp.Value;

@@ -161,7 +161,7 @@ public class KeShiPanel : BasePanel
         }
         else
         {
-            enKeShiDengJi nextKeShiDengJi = (enKeShiDengJi)(byte)((byte)selectKeShiItem.keShi.keShiDengJi + 1);
+            enKeShiDengJi nextKeShiDengJi = selectKeShiItem.keShi.keShiDengJi + 1;
             long nextWeiHuFeiYong = selectKeShiItem.keShi.GetWeiHuFeiYong(nextKeShiDengJi);
             GameManager.gameManagerInsta.selectPanel.ShowPanel("取  消", "扩  建", "扩建到" + CommonDefine.GetEnumDescription(nextKeShiDengJi) + "科室将花费<color=#ca8f43>" + CommonDefine.NumberToString(selectKeShiItem.keShi.GetKuoJiaHuaFei()) + "元</color>人民币，扩建后维护费用将提升到<color=#ca8f43>" + CommonDefine.NumberToString(nextWeiHuFeiYong) + "元/月</color>，是否立即扩建？", OnKuoJiaSelect, selectKeShiItem.keShi);
         }

@@ -120,7 +120,7 @@ public class MainPanel : MonoBehaviour
         {
             int index = 0;
             int xuHaoIndex = 1;
-            enYiYuanDengJi nextYiYuanDengJi = (enYiYuanDengJi)((byte)GameDatas.yiYuan.yiYuanDengJi + 1);
+            enYiYuanDengJi nextYiYuanDengJi = GameDatas.yiYuan.yiYuanDengJi + 1;
             YiYuanDengJiData nextYiYuanDengJiData = GameDatas.yiYuanDengJiDatas[nextYiYuanDengJi];
             tiShiStr = "<color=#ca8f43>巡检（每年" + GameDatas.YiYuanDengJiPingDingRi.Replace('/', '月') + "日）时达成以下条件，可将医院等级提升至【" + CommonDefine.GetEnumDescription(nextYiYuanDengJi) + "】：</color>";
             if (canShengJiDic[index++]) { tiShiStr += "<color=#93f279>"; } else { tiShiStr += "<color=#aaaaaa>"; }
@@ -139,7 +139,7 @@ public class MainPanel : MonoBehaviour
             tiShiStr += "</color>";
 
             if (canShengJiDic[index++]) { tiShiStr += "<color=#93f279>"; } else { tiShiStr += "<color=#aaaaaa>"; }
-            if ((byte)nextYiYuanDengJiData.keShiMaxLinChuangZhiCheng < (byte)nextYiYuanDengJiData.maxLinChuangZhiCheng)
+            if (nextYiYuanDengJiData.keShiMaxLinChuangZhiCheng < nextYiYuanDengJiData.maxLinChuangZhiCheng)
             {
                 tiShiStr += "\r\n" + xuHaoIndex++ + "、医院至少拥有1名【" + CommonDefine.GetEnumDescription(nextYiYuanDengJiData.maxLinChuangZhiCheng) + "】及以上职位医生";
             }

@@ -27,20 +27,20 @@ public class PreMianShiRenYuanItem : MonoBehaviour {
         this.renYuanNameText.text = yiSheng.renYuanName + "-" + yiSheng.renYuanAge + "岁";
         string bestLinChuangText = string.Empty;
         YiSheng bestLinChuangYiSheng = GameDatas.yiYuan.playerkeShis[yiSheng.ekeShi].GetMaxLinChuangZhiChengYiSheng();
-        if (bestLinChuangYiSheng != null && (int)bestLinChuangYiSheng.linChuangZhiCheng < (int)yiSheng.linChuangZhiCheng) {
+        if (bestLinChuangYiSheng != null && bestLinChuangYiSheng.linChuangZhiCheng < yiSheng.linChuangZhiCheng) {
             bestLinChuangText = "<color=#00ff00>(高)</color>";
         }
         this.leftValueText.text = yiSheng.linChuangZhiCheng.GetEnumDescription() + bestLinChuangText;
         string bestJiaoXueText = string.Empty;
         YiSheng bestJiaoXueYiSheng = GameDatas.yiYuan.playerkeShis[yiSheng.ekeShi].GetMaxJiaoXueZhiChengYiSheng();
-        if (bestJiaoXueYiSheng != null && (int)bestJiaoXueYiSheng.jiaoXueZhiCheng < (int)yiSheng.jiaoXueZhiCheng) {
+        if (bestJiaoXueYiSheng != null && bestJiaoXueYiSheng.jiaoXueZhiCheng < yiSheng.jiaoXueZhiCheng) {
             bestJiaoXueText = "<color=#00ff00>(高)</color>";
         }
         this.leftValueText.text += "\r\n" + yiSheng.jiaoXueZhiCheng.GetEnumDescription() + bestJiaoXueText;
         this.leftValueText.text += "\r\n" + yiSheng.GetYiShengXinZi().NumberToString() + "元/月";
         string bestXueLiText = string.Empty;
         YiSheng bestXueLiYiSheng = GameDatas.yiYuan.playerkeShis[yiSheng.ekeShi].GetMaxXueLiYiSheng();
-        if (bestXueLiYiSheng != null && (int)bestXueLiYiSheng.xueLi < (int)yiSheng.xueLi) {
+        if (bestXueLiYiSheng != null && bestXueLiYiSheng.xueLi < yiSheng.xueLi) {
             bestXueLiText = "<color=#00ff00>(高)</color>";
         }
         this.rightValueText.text = yiSheng.xueLi.GetEnumDescription() + bestXueLiText;

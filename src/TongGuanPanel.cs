@@ -11,9 +11,6 @@ public class TongGuanPanel : BasePanel {
     public Text tongJiValueText;
     public GameObject dongJieFlg;
 
-    public TongGuanPanel() {
-    }
-
     // Use this for initialization
     void Start () {
 

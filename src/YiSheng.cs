@@ -256,7 +256,7 @@ public class YiSheng
 		double shengJiGaiLv = GameDatas.xueLiLinChuangDatas[linChuangZhiCheng][xueLi].GetShengJiGaiLv(this);
 		if(!CommonDefine.RandomHit(shengJiGaiLv))
 			return false;
-		linChuangZhiCheng = (enLinChuangZhiCheng)((byte)linChuangZhiCheng + 1);
+		linChuangZhiCheng++;
 		zhiWuGongZuoStartTime = GameDatas.yiYuan.yiYuanDateTimeNow;
 		RefreshZhiYuLvs();
 		return true;

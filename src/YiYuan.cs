@@ -114,14 +114,14 @@ public class YiYuan
 		if(yiYuanDengJi == enYiYuanDengJi.SanJiTeDeng)
 			return null;
 
-		YiYuanDengJiData dengJiData = GameDatas.yiYuanDengJiDatas[(enYiYuanDengJi)((byte)yiYuanDengJi + 1)];
+		YiYuanDengJiData dengJiData = GameDatas.yiYuanDengJiDatas[yiYuanDengJi + 1];
 		Dictionary<int, bool> shengJiCheck = new Dictionary<int, bool>();
 
 		int keShiShuLiang = 0;
 		bool isKeYan = true;
 		foreach(KeyValuePair<enKeShi, KeShi> kp in playerkeShis)
 		{
-			if((byte)kp.Value.keShiDengJi >= (byte)dengJiData.keShiDengJi)
+			if(kp.Value.keShiDengJi >= dengJiData.keShiDengJi)
 				keShiShuLiang++;
 			if(kp.Value.keYanDengJi < dengJiData.keYanDengJi)
 				isKeYan = false;
@@ -132,7 +132,7 @@ public class YiYuan
 		bool isYiYuanZhiCheng = dengJiData.maxLinChuangZhiCheng == enLinChuangZhiCheng.NULL;
 		foreach(KeyValuePair<int, YiSheng> kp in playerYiShengs)
 		{
-			if((byte)kp.Value.linChuangZhiCheng >= (byte)dengJiData.maxLinChuangZhiCheng)
+			if(kp.Value.linChuangZhiCheng >= dengJiData.maxLinChuangZhiCheng)
 			{
 				isYiYuanZhiCheng = true;
 				break;
@@ -146,7 +146,7 @@ public class YiYuan
 			foreach(KeyValuePair<enKeShi, KeShi> kp in playerkeShis)
 			{
 				YiSheng yiSheng = kp.Value.GetMaxLinChuangZhiChengYiSheng();
-				if(yiSheng == null || (byte)yiSheng.linChuangZhiCheng < (byte)dengJiData.keShiMaxLinChuangZhiCheng)
+				if(yiSheng == null || yiSheng.linChuangZhiCheng < dengJiData.keShiMaxLinChuangZhiCheng)
 				{
 					isKeShiZhiCheng = false;
 					break;
@@ -159,7 +159,7 @@ public class YiYuan
 
 	public void YiYuanDengJiTiSheng()
 	{
-		yiYuanDengJi = (enYiYuanDengJi)((byte)yiYuanDengJi + 1);
+		yiYuanDengJi++;
 		GameDatas.SaveYiYuanData();
 		GameDatas.SaveYiYuanShiJianXian(GetYiYuanCunHuoShiJian());
 	}

@@ -175,8 +175,7 @@ public class YiYuanShiJianManager : MonoBehaviour {
 			// Only one of these checks fires per day. Each later check runs only if the earlier
 			// ones showed nothing, so random events wait while research, interviews or training
 			// results are pending.
-			bool isShow = false;
-			isShow = DoKeYanOverCheck ();
+			bool isShow = DoKeYanOverCheck ();
 			if (!isShow) isShow = DoMianShiCheck ();
 			if (!isShow) isShow = DoPeiYangOverCheck ();
 			if (!isShow) isShow = RandomShiJian ();
@@ -333,8 +332,7 @@ public class YiYuanShiJianManager : MonoBehaviour {
 	/// <param name="obj">Object.</param>
 	/// <param name="isRightButtonClick">If set to <c>true</c> is right button click.</param>
 	public void OnLingQuSelect(object obj,bool isRightButtonClick){
-		int num = (int)obj;
-		GameManager.gameManagerInsta.DoChangeYiYuanZiJin (num, enTongGuanTongJiZiJinType.kaiFaZheZiJin);
+		GameManager.gameManagerInsta.DoChangeYiYuanZiJin ((int)obj, enTongGuanTongJiZiJinType.kaiFaZheZiJin);
 		isYanChi = true;
 	}
 
@@ -580,7 +578,7 @@ public class YiYuanShiJianManager : MonoBehaviour {
 							if (GameDatas.yiYuan.playerYiShengs.ContainsKey (ysId)) {
 								cunZaiYiShengShu++;
 								YiSheng zhuRenYiSheng = GameDatas.yiYuan.playerYiShengs [ysId];
-								long xinZi = (long)GameDatas.yiShengLinChuangZhiChengXinZis [zhuRenYiSheng.linChuangZhiCheng];
+								long xinZi = GameDatas.yiShengLinChuangZhiChengXinZis [zhuRenYiSheng.linChuangZhiCheng];
 								if (zhuRenYiSheng.GetYiShengXinZi () > xinZi) {
 									// A doctor earns the hospital 100 times the part of their pay
 									// above the standard pay for their title. Example: standard
@@ -655,7 +653,7 @@ public class YiYuanShiJianManager : MonoBehaviour {
 				case enShiJianType.KuoJianGuoJiaJiKeShi:
 				case enShiJianType.KuoJianShiJieJiKeShi:
 					ShiJianKuoJianData kuoJianData = GameDatas.ShiJianShanLiangDianShus [shiJianType];
-					GameManager.gameManagerInsta.selectPanel.ShowPanel ("拒  绝", "接  受", "院长大人，有一位神秘富豪感念您的善举，决定出资帮助本院扩建一个<color=#ca8f43>" + CommonDefine.GetEnumDescription (kuoJianData.keShiDengJi) + "科室</color>，是否接受？\r\n<color=#ff0000>（特殊事件：接受后随机将一个" + CommonDefine.GetEnumDescription ((enKeShiDengJi)((byte)((byte)kuoJianData.keShiDengJi - 1))) + "科室扩建到" + CommonDefine.GetEnumDescription (kuoJianData.keShiDengJi) + "）</color>", DoJuanZengKeShiSelect, kuoJianData);
+					GameManager.gameManagerInsta.selectPanel.ShowPanel ("拒  绝", "接  受", "院长大人，有一位神秘富豪感念您的善举，决定出资帮助本院扩建一个<color=#ca8f43>" + CommonDefine.GetEnumDescription (kuoJianData.keShiDengJi) + "科室</color>，是否接受？\r\n<color=#ff0000>（特殊事件：接受后随机将一个" + CommonDefine.GetEnumDescription (kuoJianData.keShiDengJi - 1) + "科室扩建到" + CommonDefine.GetEnumDescription (kuoJianData.keShiDengJi) + "）</color>", DoJuanZengKeShiSelect, kuoJianData);
 					// Kindness points are spent when the offer is shown, whatever the answer.
 					GameDatas.yiYuan.ChangeShanLiangDianShu (-kuoJianData.shanLiangDanShu);
 					break;
@@ -665,7 +663,7 @@ public class YiYuanShiJianManager : MonoBehaviour {
 				case enShiJianType.ZiRanZaiHai:
 					// The disaster level follows the hospital rank: small up to ErJiBingDeng, medium
 					// up to ErJiJiaDeng, large up to SanJiYiDeng, extreme up to SanJiTeDeng.
-					enZiRanZaiHaiType ziRanZaiHaiType = (enZiRanZaiHaiType)(byte)(CommonDefine.RandomInt (1, 6));
+					enZiRanZaiHaiType ziRanZaiHaiType = (enZiRanZaiHaiType)CommonDefine.RandomInt (1, 6);
 					enZiRanZaiHaiJiBie ziRanZaiHaiJiBie = enZiRanZaiHaiJiBie.Xiao;
 					if (GameDatas.yiYuan.yiYuanDengJi <= enYiYuanDengJi.ErJiBingDeng) {
 						ziRanZaiHaiJiBie = enZiRanZaiHaiJiBie.Xiao;
@@ -795,7 +793,7 @@ public class YiYuanShiJianManager : MonoBehaviour {
 			ShiJianKuoJianData kuojianData = (ShiJianKuoJianData)obj;
 			// The gift upgrades one department from the level just below the offered level, the
 			// first found.
-			enKeShiDengJi keshiDengJiXiao = (enKeShiDengJi)((byte)kuojianData.keShiDengJi - 1);
+			enKeShiDengJi keshiDengJiXiao = kuojianData.keShiDengJi - 1;
 			KeShi keshi = null;
 			foreach (KeyValuePair<enKeShi,KeShi> keshiItem in GameDatas.yiYuan.playerkeShis) {
 				if (keshiItem.Value.keShiDengJi == keshiDengJiXiao) {

@@ -28,7 +28,7 @@ public class ZhaoPinTypePanel : BasePanel {
         switch (eZpType) {
             case enZhaoPinType.SheHuiZhaoPin:
             case enZhaoPinType.XiaoYuanZhaoPin:
-                content = "组织一次" + ((enZhaoPinType)zpType).GetEnumDescription() + "，持续时间" + GameDatas.zhaoPinTypeDatas[eZpType].chiXuShiJian + "天，需要花费<color=#ca8f43>" + GameDatas.zhaoPinTypeDatas[eZpType].GetHuaFei().NumberToString() + "元</color>人民币！";
+                content = "组织一次" + eZpType.GetEnumDescription() + "，持续时间" + GameDatas.zhaoPinTypeDatas[eZpType].chiXuShiJian + "天，需要花费<color=#ca8f43>" + GameDatas.zhaoPinTypeDatas[eZpType].GetHuaFei().NumberToString() + "元</color>人民币！";
                 break;
             case enZhaoPinType.LieTouZhaoPin:
                 // The fee is LieTouZhaoPinHuaFei times the monthly wage, not the campaign data's huaFei.
