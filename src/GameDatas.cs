@@ -631,7 +631,7 @@ public class GameDatas
 
     static void ReadTongJi()
     {
-        // Pass 0 fills tongJi_Month2 from TongJiMonthKey2 and pass 1 fills tongJi_Month from
+        // Pass 0 fills tongJi_ShangYue from TongJiMonthKey2 and pass 1 fills tongJi_Month from
         // TongJiMonthKey. SaveTongJi(true) writes the second of these keys but still serializes
         // tongJi_Month.
         for (int i = 0; i < 2; i++)
@@ -641,7 +641,7 @@ public class GameDatas
             if (i == 0)
             {
                 key = saveKeys.TongJiMonthKey2;
-                tongJi_Month = tongJi.tongJi_Month2;
+                tongJi_Month = tongJi.tongJi_ShangYue;
             }
             else
             {
@@ -751,7 +751,7 @@ public class GameDatas
             // Expansion events need at least the charity points set in ShiJianShanLiangDianShus.
             // If there are too few, any scheduled date is dropped, and GetNextShiJianDateTime then
             // returns MaxValue.
-            if (GameDatas.yiYuan.shanLiangDianShu < ShiJianShanLiangDianShus[shiJianType].shanLiangDanShu)
+            if (GameDatas.yiYuan.shanLiangDianShu < ShiJianShanLiangDianShus[shiJianType].shanLiangDianShu)
             {
                 nextShiJianDateTimes.Remove(shiJianType);
                 SaveNextShiJianDateTime();

@@ -475,7 +475,7 @@ public class KeShi
 		return (long)(Math.Pow((byte)keShiDengJi,2.5) * 2000d +  Math.Pow((byte)GameDatas.yiYuan.yiYuanDengJi / 2,2.5) * 1000d);
 	}
 	
-	public long GetKuoJiaHuaFei()
+	public long GetKuoJianHuaFei()
 	{
 		// Example: department level 2 costs 8 * 500000 = 4000000.
 		long huaFei = (long)(Math.Pow((byte)keShiDengJi,3) * 500000d);
@@ -501,7 +501,7 @@ public class KeShi
 		if(keShiDengJi == enKeShiDengJi.ShiJieJi)
 			return false;
 		// A donated expansion skips the payment entirely.
-		if(isJuanZeng || GameManager.gameManagerInsta.DoChangeYiYuanZiJin(-GetKuoJiaHuaFei(),enTongGuanTongJiZiJinType.kuoJianFeiYong))
+		if(isJuanZeng || GameManager.gameManagerInsta.DoChangeYiYuanZiJin(-GetKuoJianHuaFei(),enTongGuanTongJiZiJinType.kuoJianFeiYong))
 		{
 			keShiDengJi += 1;
 			GameDatas.SavePlayerKeShiData();

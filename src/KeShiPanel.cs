@@ -163,16 +163,16 @@ public class KeShiPanel : BasePanel
         {
             enKeShiDengJi nextKeShiDengJi = selectKeShiItem.keShi.keShiDengJi + 1;
             long nextWeiHuFeiYong = selectKeShiItem.keShi.GetWeiHuFeiYong(nextKeShiDengJi);
-            GameManager.gameManagerInsta.selectPanel.ShowPanel("取  消", "扩  建", "扩建到" + CommonDefine.GetEnumDescription(nextKeShiDengJi) + "科室将花费<color=#ca8f43>" + CommonDefine.NumberToString(selectKeShiItem.keShi.GetKuoJiaHuaFei()) + "元</color>人民币，扩建后维护费用将提升到<color=#ca8f43>" + CommonDefine.NumberToString(nextWeiHuFeiYong) + "元/月</color>，是否立即扩建？", OnKuoJiaSelect, selectKeShiItem.keShi);
+            GameManager.gameManagerInsta.selectPanel.ShowPanel("取  消", "扩  建", "扩建到" + CommonDefine.GetEnumDescription(nextKeShiDengJi) + "科室将花费<color=#ca8f43>" + CommonDefine.NumberToString(selectKeShiItem.keShi.GetKuoJianHuaFei()) + "元</color>人民币，扩建后维护费用将提升到<color=#ca8f43>" + CommonDefine.NumberToString(nextWeiHuFeiYong) + "元/月</color>，是否立即扩建？", OnKuoJianSelect, selectKeShiItem.keShi);
         }
     }
 
-    public void OnKuoJiaSelect(object obj, bool isRightButtonClick)
+    public void OnKuoJianSelect(object obj, bool isRightButtonClick)
     {
         KeShi keShi = obj as KeShi;
         if (isRightButtonClick)
         {
-            KuoJiaKeShi(keShi, false);
+            KuoJianKeShi(keShi, false);
         }
     }
 
@@ -181,7 +181,7 @@ public class KeShiPanel : BasePanel
     /// </summary>
     /// <param name="keShi"></param>
     /// <param name="isJuanZeng"></param>
-    public void KuoJiaKeShi(KeShi keShi, bool isJuanZeng)
+    public void KuoJianKeShi(KeShi keShi, bool isJuanZeng)
     {
         if (keShi.StartKuoJian(isJuanZeng))
         {

@@ -181,7 +181,7 @@ public class MainPanel : MonoBehaviour
     {
         GameManager.gameManagerInsta.soundManager.PlayButtonAudio();
         HidePanel();
-        GameManager.gameManagerInsta.tongJiPanel.ShowPanel(GameDatas.tongJi.tongJi_Month2);
+        GameManager.gameManagerInsta.tongJiPanel.ShowPanel(GameDatas.tongJi.tongJi_ShangYue);
     }
 
     /// <summary>

@@ -3,12 +3,12 @@
 /// </summary>
 public class ShiJianKuoJianData
 {
-    public int shanLiangDanShu;
+    public int shanLiangDianShu;
     public enKeShiDengJi keShiDengJi;
 
-    public ShiJianKuoJianData(int shanLiangDanShu, enKeShiDengJi keShiDengJi)
+    public ShiJianKuoJianData(int shanLiangDianShu, enKeShiDengJi keShiDengJi)
     {
-        this.shanLiangDanShu = shanLiangDanShu;
+        this.shanLiangDianShu = shanLiangDianShu;
         this.keShiDengJi = keShiDengJi;
     }
 }

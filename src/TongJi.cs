@@ -10,7 +10,7 @@ public class TongJi
 	/// <summary>
 	/// 上月统计
 	/// </summary>
-	public Dictionary<enKeShi, Dictionary<enTongJiType, Dictionary<int, int>>> tongJi_Month2;
+	public Dictionary<enKeShi, Dictionary<enTongJiType, Dictionary<int, int>>> tongJi_ShangYue;
 
 	//当天统计：科室，统计类型，人数
 	private Dictionary<enKeShi, Dictionary<enTongJiType, int>> tongJi_Day;
@@ -18,7 +18,7 @@ public class TongJi
 	public TongJi()
 	{
 		tongJi_Month = NewTongJiMonth();
-		tongJi_Month2 = NewTongJiMonth();
+		tongJi_ShangYue = NewTongJiMonth();
 		InitTongJiDay();
 	}
 
@@ -63,7 +63,7 @@ public class TongJi
 
 	public void InitTongJiMonth()
 	{
-		// A new dictionary: the old one has just become tongJi_Month2.
+		// A new dictionary: the old one has just become tongJi_ShangYue.
 		tongJi_Month = NewTongJiMonth();
 	}
 
@@ -71,7 +71,7 @@ public class TongJi
 	public long GetShangYueShouYi(enKeShi ks)
 	{
 		long shouYi = 0;
-		foreach(KeyValuePair<int, int> kp in tongJi_Month2[ks][enTongJiType.BingRenZhiYu])
+		foreach(KeyValuePair<int, int> kp in tongJi_ShangYue[ks][enTongJiType.BingRenZhiYu])
 		{
 			shouYi += GameDatas.yiYuan.GetZhiYuShouYi(kp.Key) * kp.Value;
 		}

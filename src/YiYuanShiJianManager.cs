@@ -122,9 +122,9 @@ public class YiYuanShiJianManager : MonoBehaviour {
 			if (!isJiaSu) {
 				GameManager.gameManagerInsta.tongJiPanel.ShowPanel (GameDatas.tongJi.tongJi_Month);
 			}
-			// The month just shown is copied to tongJi_Month2 and saved before the live month is
+			// The month just shown is copied to tongJi_ShangYue and saved before the live month is
 			// reset, so the previous month stays readable after the reset.
-			GameDatas.tongJi.tongJi_Month2 = GameDatas.tongJi.tongJi_Month;
+			GameDatas.tongJi.tongJi_ShangYue = GameDatas.tongJi.tongJi_Month;
 			GameDatas.SaveTongJi (true);
 			GameDatas.tongJi.InitTongJiMonth ();
 			GameDatas.SaveTongJi (false);
@@ -655,7 +655,7 @@ public class YiYuanShiJianManager : MonoBehaviour {
 					ShiJianKuoJianData kuoJianData = GameDatas.ShiJianShanLiangDianShus [shiJianType];
 					GameManager.gameManagerInsta.selectPanel.ShowPanel ("拒  绝", "接  受", "院长大人，有一位神秘富豪感念您的善举，决定出资帮助本院扩建一个<color=#ca8f43>" + CommonDefine.GetEnumDescription (kuoJianData.keShiDengJi) + "科室</color>，是否接受？\r\n<color=#ff0000>（特殊事件：接受后随机将一个" + CommonDefine.GetEnumDescription (kuoJianData.keShiDengJi - 1) + "科室扩建到" + CommonDefine.GetEnumDescription (kuoJianData.keShiDengJi) + "）</color>", DoJuanZengKeShiSelect, kuoJianData);
 					// Kindness points are spent when the offer is shown, whatever the answer.
-					GameDatas.yiYuan.ChangeShanLiangDianShu (-kuoJianData.shanLiangDanShu);
+					GameDatas.yiYuan.ChangeShanLiangDianShu (-kuoJianData.shanLiangDianShu);
 					break;
 				case enShiJianType.JiaoXueRenWu:
 					GameManager.gameManagerInsta.selectPanel.ShowPanel ("拒  绝", "接  收", "院长大人，有一批医学院的学生申请进入我院进行一次为期" + GameDatas.RandomShiJianDatas [shiJianType].zhuangTaiChiXuShiJian + "天的学习活动，是否接收？\r\n<color=#ff0000>（特殊事件：医院在承担教学任务期间，所属科室教学职称最高的医生每天增加" + GameDatas.JiaoXueGongZuoQiangDu + "点工作强度）</color>", DoJiaoXueSelect, null);
@@ -804,7 +804,7 @@ public class YiYuanShiJianManager : MonoBehaviour {
 			if (keshi == null) {
 				GameManager.gameManagerInsta.selectPanel.ShowPanel ("确  定", "无" + CommonDefine.GetEnumDescription (keshiDengJiXiao) + "科室可供扩建！");
 			} else {
-				GameManager.gameManagerInsta.keShiPanel.KuoJiaKeShi (keshi, true);
+				GameManager.gameManagerInsta.keShiPanel.KuoJianKeShi (keshi, true);
 			}
 		} else {
 			GameManager.gameManagerInsta.selectPanel.ShowPanel ("确  定", "你拒绝了该神秘富豪的捐赠并表示那些所谓的善举都是自己的义务和责任！", null);

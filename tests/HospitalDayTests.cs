@@ -254,7 +254,7 @@ public class HospitalDayTests
                 GameDatas.SaveTongJi(false);
             });
             Day(t);
-            int n = Sum(GameDatas.tongJi.tongJi_Month2, enKeShi.NeiKe, enTongJiType.JieDaiBingRen);
+            int n = Sum(GameDatas.tongJi.tongJi_ShangYue, enKeShi.NeiKe, enTongJiType.JieDaiBingRen);
             Assert.InRange(n, 18, 20);
             Assert.EndsWith("\r\n" + n + "人", t.Text("TongJiPanel/jieZhenValueText"));
             Assert.EndsWith("\r\n" + n + "人", t.Text("TongJiPanel/zhiYuValueText"));
